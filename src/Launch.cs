@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Launch : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        // Placed in screen pixels: centred horizontally, 6% up from the bottom.
+        transform.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.06f, 0);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Starts a level for 5 stamina. Shows ads every sixth start when ads are enabled.
+/// </summary>
+public class StartLevelEvent : MonoBehaviour
+{
+    public Level level;
+    public string go_Props_path;
+    public void OnClick() 
+    {
+        // With less than 5 stamina, a level scene returns to Main with a command to reopen this
+        // level's chooser, and Main opens the add-power window.
+        if (Physicalpower.heartnum - 5 < 0)
+        {
+            Debug.Log("体力不足，无法开始游戏。。");
+            if (Application.loadedLevelName != "Main")
+            {
+                DataCache.Instance.Command = Tags.CommandType.SHOWCHOOSELEVEL + "@" + level.Name;
+                SceneManager.LoadScene("Main");
+            }
+            else
+            {
+                UIAddPower.Instance.Onclick_Show();
+            }
+           
+            return;
+        }
+        Physicalpower.heartnum -= 5;
+        PlayerPrefs.SetInt("tili", Physicalpower.heartnum);
+        Debug.Log("准备进入关卡：" + level.Name);
+        PlayerPrefs.SetInt("Levelnum", int.Parse(level.Name));
+        DataCache.Instance.Reset();
+        // Props under the start panel are copied into the level cache after Reset, so they carry
+        // into the level scene.
+        GameObject GameObject_PropsParentTransform = GameObject.Find(go_Props_path);
+        for (int i = 0; i < GameObject_PropsParentTransform.transform.childCount; i++)
+        {
+            Prop NowProp = GameObject_PropsParentTransform.transform.GetChild(i).GetComponent<Prop>();
+            DataCache.Instance.PropsWhenInLevel.Add(NowProp);
+        }
+
+        Physicalpower.Instance.SetPower();
+        if (PersonSystem.ifShowAds())
+        {
+            DataCache.Instance.GameNums++;
+            // After the sixth counted start the ad component takes over loading the level and the
+            // counter resets, so the scene is not loaded here.
+            if (DataCache.Instance.GameNums > 5)
+            {
+                YomobControl.Instance.YomobState = Tags.YomobState.AFTERTIMES;
+                YomobControl.Instance.levelName = level.Name;
+                YomobControl.Instance.ShowAd();
+                DataCache.Instance.GameNums = 0;
+                return;
+            }
+        }
+        SceneManager.LoadScene("level" + level.Name);
+    }
+
+    public void Onclick_BacktoMenu() 
+    {
+        SceneManager.LoadScene("Main");
+    }
+
+}
