@@ -98,7 +98,7 @@ public class UILoadingOneScene : MonoBehaviour
                     Tags.CommandType thiscommand = (Tags.CommandType)System.Enum.Parse(typeof(Tags.CommandType), commandArr[0]);
                     switch (thiscommand)
                     {
-                        case Tags.CommandType.showlevelfrom:
+                        case Tags.CommandType.SHOWCHOOSELEVEL:
                             
                             if (commandArr.Length > 1)
                             {                          
@@ -115,7 +115,7 @@ public class UILoadingOneScene : MonoBehaviour
                             }
                             else
                             {
-                                // showlevelfrom without a level argument throws.
+                                // SHOWCHOOSELEVEL without a level argument throws.
                                 throw new System.Exception("未获得要显示的关卡的关数");
                             }
 

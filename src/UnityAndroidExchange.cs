@@ -1,5 +1,5 @@
 using UnityEngine;
-using Tags;
+using static Tags;
 using UnityEngine.UI;
 
 public class UnityAndroidExchange : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Tags;
+using static Tags;
 using Together;
 
 

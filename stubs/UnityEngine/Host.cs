@@ -1,0 +1,453 @@
+// Stand-in for the Unity engine: the host side. In Unity the player runs the frame loop and loads
+// the scenes; here the program that hosts the scripts (the example, the tests) does it through this
+// class: it registers scene builders and prefabs, feeds input and runs frames.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+[assembly: InternalsVisibleTo("Game.Tests")]
+[assembly: InternalsVisibleTo("Example")]
+
+namespace UnityEngine
+{
+    public static class Host
+    {
+        /// <summary>Seconds of one frame (and of its one physics step) at time scale 1.</summary>
+        public const float FrameTime = 0.02f;
+
+        public static string ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static string PersistentDataPath = Path.Combine(Path.GetTempPath(), "unity-persistent");
+
+        /// <summary>True once a script called Application.Quit.</summary>
+        public static bool QuitRequested { get; internal set; }
+        public static int FrameCount { get; private set; }
+        /// <summary>Texts the phone would have shown as toasts, in order.</summary>
+        public static readonly List<string> Toasts = new List<string>();
+
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+        internal static readonly List<string> sceneNames = new List<string>();
+        static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        static readonly List<GameObject> createdWhileLoading = new List<GameObject>();
+        static int loading;
+        internal static string activeScene = "";
+        internal static string pendingScene;
+
+        internal static bool Loading { get { return loading > 0; } }
+
+        // ---- scenes and prefabs ----
+
+        /// <summary>Registers a scene: its builder makes the scene's objects. Order = build index.</summary>
+        public static void AddScene(string name, Action build)
+        {
+            if (!scenes.ContainsKey(name)) sceneNames.Add(name);
+            scenes[name] = build;
+        }
+
+        /// <summary>Builds a prefab (outside the scene: no messages, not found) and registers it
+        /// for Resources.Load under path, when a path is given.</summary>
+        public static GameObject AddPrefab(string path, Func<GameObject> build)
+        {
+            GameObject root = Build(build, true);
+            if (path != null) prefabs[path] = root;
+            return root;
+        }
+
+        /// <summary>Makes objects the way a scene load does: fields are wired first, Awake and
+        /// OnEnable follow when the build is done.</summary>
+        public static void Build(Action build)
+        {
+            Build(() => { build(); return null; }, false);
+        }
+
+        static GameObject Build(Func<GameObject> build, bool prefab)
+        {
+            GameObject root;
+            loading++;
+            try { root = build(); }
+            finally { loading--; }
+            if (prefab)
+            {
+                root.isPrefab = true;
+                HashSet<GameObject> inPrefab = new HashSet<GameObject>(root.Subtree(true));
+                objects.RemoveAll(inPrefab.Contains);
+                createdWhileLoading.RemoveAll(inPrefab.Contains);
+            }
+            if (loading == 0)
+            {
+                List<GameObject> created = createdWhileLoading.ToList();
+                createdWhileLoading.Clear();
+                foreach (GameObject g in created)
+                    if (g.InScene && g.activeInHierarchy) ActivateObject(g);
+            }
+            return root;
+        }
+
+        internal static void Register(GameObject g)
+        {
+            g.registered = true;
+            objects.Add(g);
+            if (Loading) createdWhileLoading.Add(g);
+        }
+
+        internal static GameObject[] SceneObjects()
+        {
+            return objects.Where(g => g.InScene).ToArray();
+        }
+
+        static void LoadNow(string name)
+        {
+            Action build;
+            if (!scenes.TryGetValue(name, out build)) throw new ArgumentException("Scene '" + name + "' is not registered with the host.");
+            foreach (GameObject g in SceneObjects())
+                if (g.transform.parent == null && !g.keptOnLoad) DestroyNow(g);
+            foreach (Coroutine c in coroutines) if (!c.owner.Alive) c.done = true;
+            activeScene = name;
+            Build(build);
+        }
+
+        // ---- messages ----
+
+        internal static void ChangeHierarchy(GameObject go, Action change)
+        {
+            if (!go.InScene || Loading)
+            {
+                change();
+                return;
+            }
+            HashSet<GameObject> before = new HashSet<GameObject>(go.Subtree(false));
+            change();
+            foreach (GameObject g in go.Subtree(true).ToList())
+            {
+                bool now = g.activeInHierarchy, was = before.Contains(g);
+                if (now && !was) ActivateObject(g);
+                if (was && !now) DeactivateObject(g);
+            }
+        }
+
+        internal static void ActivateObject(GameObject g)
+        {
+            foreach (Component c in g.components.ToArray())
+                if (g.activeInHierarchy && c.Alive) Activate(c);
+        }
+
+        internal static void Activate(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null)
+            {
+                if (!mb.awoken)
+                {
+                    mb.awoken = true;
+                    mb.Send("Awake");
+                }
+                if (mb.enabled && mb.Alive && mb.gameObject.activeInHierarchy) mb.Send("OnEnable");
+            }
+            else if (!(c is Behaviour) || ((Behaviour)c).enabled) c.EngineEnable();
+        }
+
+        static void DeactivateObject(GameObject g)
+        {
+            foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
+                if (mb.awoken && mb.enabled) mb.Send("OnDisable");
+            foreach (Coroutine c in coroutines)
+                if (c.owner.gameObject == g) c.done = true;
+        }
+
+        static void DestroyNow(Object o)
+        {
+            GameObject g = o as GameObject;
+            if (g != null)
+            {
+                if (g.destroyed) return;
+                List<GameObject> tree = g.Subtree(true).ToList();
+                if (g.InScene)
+                    foreach (GameObject d in tree)
+                        if (d.activeInHierarchy) DeactivateObject(d);
+                foreach (GameObject d in tree)
+                {
+                    d.destroyed = true;
+                    foreach (Component c in d.components) c.destroyed = true;
+                }
+                if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
+                return;
+            }
+            Component comp = (Component)o;
+            MonoBehaviour mb = comp as MonoBehaviour;
+            if (mb != null && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy) mb.Send("OnDisable");
+            comp.destroyed = true;
+            comp.gameObject.components.Remove(comp);
+        }
+
+        // ---- the frame loop ----
+
+        /// <summary>Runs one frame: Start, FixedUpdate, physics, Update, coroutines, animators,
+        /// OnGUI, then the end of the frame (destroys, scene loads). Input set before it is seen
+        /// in it.</summary>
+        public static void Frame()
+        {
+            FrameCount++;
+            Time.deltaTime = FrameTime * Time.timeScale;
+            Time.time += Time.deltaTime;
+            Input.BeginFrame();
+            RunStarts();
+            if (Time.deltaTime > 0)
+            {
+                SendToAll("FixedUpdate");
+                Physics2D.Step(Time.deltaTime);
+            }
+            RunStarts();
+            SendToAll("Update");
+            foreach (Coroutine c in coroutines.ToArray())
+                if (!c.done && c.Ready) c.Step();
+            coroutines.RemoveAll(c => c.done);
+            foreach (GameObject g in SceneObjects())
+                foreach (Animator a in g.components.OfType<Animator>().ToArray())
+                    a.Advance();
+            SendToAll("OnGUI");
+            EndOfFrame();
+            Input.EndFrame();
+        }
+
+        public static void Frames(int n)
+        {
+            for (int i = 0; i < n && !QuitRequested; i++) Frame();
+        }
+
+        /// <summary>Runs frames until the condition holds (checked before each), at most max frames.
+        /// Returns whether it held.</summary>
+        public static bool FramesUntil(Func<bool> condition, int max)
+        {
+            for (int i = 0; i < max; i++)
+            {
+                if (condition()) return true;
+                Frame();
+            }
+            return condition();
+        }
+
+        static void RunStarts()
+        {
+            foreach (GameObject g in SceneObjects())
+                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
+                    if (mb.awoken && !mb.started && mb.enabled && mb.Alive && g.activeInHierarchy)
+                    {
+                        mb.started = true;
+                        mb.Send("Start");
+                    }
+        }
+
+        static void SendToAll(string message)
+        {
+            foreach (GameObject g in SceneObjects())
+                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
+                    if (mb.started && mb.enabled && mb.Alive && g.activeInHierarchy
+                        && MonoBehaviour.FindMethod(mb.GetType(), message, 0) != null)
+                        mb.Send(message);
+        }
+
+        static void EndOfFrame()
+        {
+            foreach (KeyValuePair<Object, float> d in pendingDestroys.ToArray())
+                if (d.Value <= Time.time)
+                {
+                    pendingDestroys.Remove(d);
+                    DestroyNow(d.Key);
+                }
+            objects.RemoveAll(g => g.destroyed);
+            foreach (AsyncOperation op in loads.ToArray())
+            {
+                if (op.progress < 0.9f) op.progress = 0.9f;
+                else if (op.allowSceneActivation)
+                {
+                    loads.Remove(op);
+                    LoadNow(op.sceneName);
+                    op.progress = 1f;
+                    op.isDone = true;
+                }
+            }
+            if (pendingScene != null)
+            {
+                string name = pendingScene;
+                pendingScene = null;
+                LoadNow(name);
+            }
+        }
+
+        // ---- input ----
+
+        /// <summary>Points at a screen position (pixels) for the next frame.</summary>
+        public static void Pointer(Vector3 screenPosition) { Input.position = screenPosition; }
+
+        /// <summary>Presses (true) or releases (false) the pointer in the next frame.</summary>
+        public static void Press(bool down)
+        {
+            if (down) Input.pendingDown = true;
+            else Input.pendingUp = true;
+        }
+
+        /// <summary>A key pressed in the next frame.</summary>
+        public static void Key(KeyCode key) { Input.pendingKeys.Add(key); }
+
+        /// <summary>A tap on a UI object: selection, its button or toggle, its click handlers.</summary>
+        public static void Click(GameObject target)
+        {
+            EventSystem.current.currentSelectedGameObject = target;
+            PointerEventData data = new PointerEventData { pointerEnter = target };
+            Button button = target.GetComponent<Button>();
+            if (button != null && button.enabled) button.onClick.Invoke();
+            Toggle toggle = target.GetComponent<Toggle>();
+            if (toggle != null && toggle.enabled)
+            {
+                toggle.isOn = !toggle.isOn;
+                toggle.onValueChanged.Invoke(toggle.isOn);
+            }
+            foreach (IPointerClickHandler h in target.components.OfType<IPointerClickHandler>().ToArray())
+                h.OnPointerClick(data);
+        }
+
+        /// <summary>The pointer enters (true) or leaves (false) a UI object.</summary>
+        public static void Hover(GameObject target, bool enter)
+        {
+            PointerEventData data = new PointerEventData { pointerEnter = enter ? target : null };
+            foreach (Component c in target.components.ToArray())
+            {
+                if (enter && c is IPointerEnterHandler) ((IPointerEnterHandler)c).OnPointerEnter(data);
+                if (!enter && c is IPointerExitHandler) ((IPointerExitHandler)c).OnPointerExit(data);
+            }
+        }
+
+        /// <summary>A drag on a UI object from one screen position to another.</summary>
+        public static void Drag(GameObject target, Vector3 from, Vector3 to)
+        {
+            PointerEventData data = new PointerEventData { pointerEnter = target };
+            Input.position = from;
+            foreach (IBeginDragHandler h in target.components.OfType<IBeginDragHandler>().ToArray()) h.OnBeginDrag(data);
+            Input.position = to;
+            foreach (IEndDragHandler h in target.components.OfType<IEndDragHandler>().ToArray()) h.OnEndDrag(data);
+        }
+
+        // ---- set-up ----
+
+        /// <summary>Gives an animator the states of its controller: the state it starts in and
+        /// pairs of trigger name and the state that trigger enters.</summary>
+        public static void Animate(Animator animator, string startState, params string[] triggerStatePairs)
+        {
+            animator.startState = animator.state = startState;
+            for (int i = 0; i + 1 < triggerStatePairs.Length; i += 2)
+                animator.transitions[triggerStatePairs[i]] = triggerStatePairs[i + 1];
+        }
+
+        /// <summary>Hooks a handler to a UI event the way the editor does (kept by Instantiate,
+        /// not removed by RemoveAllListeners).</summary>
+        public static void Wire(Events.UnityEvent e, Events.UnityAction call)
+        {
+            e.persistent.Add(call);
+        }
+
+        /// <summary>Back to an empty engine: no objects, scenes, prefabs, prefs, input or time.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject g in objects) g.destroyed = true;
+            objects.Clear();
+            pendingDestroys.Clear();
+            coroutines.Clear();
+            loads.Clear();
+            sceneNames.Clear();
+            scenes.Clear();
+            prefabs.Clear();
+            createdWhileLoading.Clear();
+            Toasts.Clear();
+            Resources.cache.Clear();
+            PlayerPrefs.values.Clear();
+            loading = 0;
+            activeScene = "";
+            pendingScene = null;
+            QuitRequested = false;
+            FrameCount = 0;
+            Time.time = 0;
+            Time.timeScale = 1;
+            Time.deltaTime = 0;
+            Input.EndFrame();
+            Input.position = Vector3.zero;
+            EventSystem.Reset();
+            Physics2D.Reset();
+            Application.logCallback = null;
+            Screen.SetResolution(720, 1280, true);
+        }
+    }
+
+    public sealed class Coroutine
+    {
+        internal readonly MonoBehaviour owner;
+        readonly Stack<System.Collections.IEnumerator> stack = new Stack<System.Collections.IEnumerator>();
+        object waitFor;
+        float resumeAt;
+        int steppedFrame;
+        internal bool done;
+
+        internal Coroutine(MonoBehaviour owner, System.Collections.IEnumerator routine)
+        {
+            this.owner = owner;
+            stack.Push(routine);
+        }
+
+        internal bool Ready
+        {
+            get
+            {
+                if (!owner.Alive || !owner.gameObject.activeInHierarchy)
+                {
+                    done = true;
+                    return false;
+                }
+                if (Host.FrameCount <= steppedFrame) return false;
+                if (waitFor is WaitForSeconds) return Time.time >= resumeAt;
+                if (waitFor is AsyncOperation) return ((AsyncOperation)waitFor).isDone;
+                if (waitFor is Coroutine) return ((Coroutine)waitFor).done;
+                return true;
+            }
+        }
+
+        internal void Step()
+        {
+            steppedFrame = Host.FrameCount;
+            while (true)
+            {
+                System.Collections.IEnumerator top = stack.Peek();
+                if (!top.MoveNext())
+                {
+                    stack.Pop();
+                    if (stack.Count == 0)
+                    {
+                        done = true;
+                        return;
+                    }
+                    continue;
+                }
+                if (top.Current is System.Collections.IEnumerator)
+                {
+                    stack.Push((System.Collections.IEnumerator)top.Current);
+                    continue;
+                }
+                waitFor = top.Current;
+                if (waitFor is WaitForSeconds) resumeAt = Time.time + ((WaitForSeconds)waitFor).seconds;
+                return;
+            }
+        }
+    }
+
+    public sealed class WaitForSeconds
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+}
