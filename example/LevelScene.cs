@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void BuildLevel(int level)
+    {
+    }
+
+    static void RegisterLevelPrefabs()
+    {
+    }
+}
