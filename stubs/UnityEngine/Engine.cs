@@ -186,19 +186,12 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        internal int w = 1, h = 1;
-        public virtual int width { get { return w; } }
-        public virtual int height { get { return h; } }
+        public virtual int width { get { return 1; } }
+        public virtual int height { get { return 1; } }
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
-        {
-            w = width;
-            h = height;
-        }
-
         internal Texture2D() { }
     }
 

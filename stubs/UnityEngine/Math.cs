@@ -13,7 +13,7 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 one { get { return new Vector2(1, 1); } }
 
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+        internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
         public Vector2 normalized
         {
             get { float m = magnitude; return m > 1e-5f ? new Vector2(x / m, y / m) : zero; }
@@ -125,10 +125,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-
-        /// <summary>Seeds the generator (host side, for repeatable runs).</summary>
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        static readonly System.Random random = new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive)
         {

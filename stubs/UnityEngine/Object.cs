@@ -96,7 +96,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return active && (ownTransform.parent == null || ownTransform.parent.gameObject.activeInHierarchy); }
         }
