@@ -164,7 +164,7 @@ namespace UnityEngine
         static void DestroyNow(Object o)
         {
             GameObject g = o as GameObject;
-            if (g != null)
+            if (!ReferenceEquals(g, null))
             {
                 if (g.destroyed) return;
                 List<GameObject> tree = g.Subtree(true).ToList();
