@@ -28,10 +28,53 @@ public static class Program
 
     static void ShowMenu()
     {
+        if (!Host.FramesUntil(MenuLoaded, 1000)) throw new InvalidOperationException("The menu did not finish loading.");
+        Console.WriteLine("Silver: " + LabelText("Canvas/Main/Levels/Top/YinBi/Txt_Yinbi"));
+        Console.WriteLine("Gold: " + LabelText("Canvas/Main/Levels/Top/JinBi/Txt_Jinbi"));
+        Console.WriteLine("Stamina: " + LabelText("Canvas/Main/Levels/Top/Power/Txt_Heart"));
+        foreach (GameObject button in LevelsControl.Instance.ListLevels)
+        {
+            bool locked = button.transform.Find("LevelImage").GetComponent<UnityEngine.UI.Image>().sprite.name == LevelsControl.Instance.Locked.name;
+            Transform stars = button.transform.Find("ShowStars");
+            int shown = 0;
+            if (stars.gameObject.activeSelf)
+                for (int i = 0; i < stars.childCount; i++)
+                    if (stars.GetChild(i).gameObject.activeSelf) shown++;
+            Console.WriteLine("Level " + button.GetComponent<LevelEvent>().level.Name + ": " + (locked ? "locked" : "unlocked") + ", " + shown + " stars");
+        }
+    }
+
+    /// <summary>Main is up, its loading screen has reached 100 and the level pages are built.</summary>
+    static bool MenuLoaded()
+    {
+        return SceneManager.GetActiveScene().name == "Main" && UILoadingOneScene.Instance != null
+            && !UILoadingOneScene.Instance.NeedLoading && LevelsControl.Instance.ListLevels.Count > 0;
+    }
+
+    static string LabelText(string path)
+    {
+        return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
     static void OpenLevelOne()
     {
+        Host.Click(GameObject.Find("Canvas/Main/Center/Btn_Levels"));
+        Host.Frame();
+        foreach (GameObject button in LevelsControl.Instance.ListLevels)
+            if (button.GetComponent<LevelEvent>().level.Name == "1") Host.Click(button);
+        Transform panel = GameObject.Find("Canvas/Main/Levels/LevelStart").transform;
+        Console.WriteLine("Start panel: " + panel.Find("Tittle/Text").GetComponent<UnityEngine.UI.Text>().text);
+        Transform props = panel.Find("Props");
+        for (int i = 0; i < props.childCount; i++)
+        {
+            Transform target = props.GetChild(i);
+            if (target.name != "TargetImPrefabs") continue;
+            Transform count = target.Find("Image").gameObject.activeSelf ? target.Find("Image/Text") : target.Find("txt_AimScore");
+            Console.WriteLine("Target: " + target.GetComponent<UnityEngine.UI.Image>().sprite.name + " x" + count.GetComponent<UnityEngine.UI.Text>().text);
+        }
+        Host.Click(panel.Find("StartBtn").gameObject);
+        if (!Host.FramesUntil(() => SceneManager.GetActiveScene().name == "level1", 100)) throw new InvalidOperationException("Level 1 did not load.");
+        Console.WriteLine("Entered level1");
     }
 
     // ---- the level ----
@@ -42,5 +85,18 @@ public static class Program
 
     static void Quit()
     {
+        BackToMain();
+        Host.Key(KeyCode.Escape);
+        Host.Frame();
+        Host.Click(GameObject.Find("Canvas/UIMainStopWindow/Window/Menu/Btn_Quit"));
+        Console.WriteLine("Quit: " + (Host.QuitRequested ? "the game quit" : "the game did not quit") + ", saved stamina " + PersonSystem.LoadPower().Num);
+    }
+
+    /// <summary>Leaves a level for the menu as the level's exit button does, if still in one.</summary>
+    static void BackToMain()
+    {
+        if (SceneManager.GetActiveScene().name == "Main") return;
+        SceneManager.LoadScene("Main");
+        if (!Host.FramesUntil(MenuLoaded, 1000)) throw new InvalidOperationException("The menu did not finish loading.");
     }
 }

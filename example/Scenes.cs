@@ -107,6 +107,12 @@ public static partial class Scenes
         return sprites;
     }
 
+    /// <summary>A blank placeholder texture (for the scripts that make sprites from textures).</summary>
+    internal static Texture2D Tex(string name)
+    {
+        return Resources.Load<Texture2D>("Textures/" + name);
+    }
+
     /// <summary>An inactive object (a window's menu, a panel shown later).</summary>
     internal static Transform Hidden(Transform t)
     {
