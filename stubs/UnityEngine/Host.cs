@@ -237,11 +237,21 @@ namespace UnityEngine
         {
             foreach (GameObject g in SceneObjects())
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
-                    if (mb.awoken && !mb.started && mb.enabled && mb.Alive && g.activeInHierarchy)
+                    if (mb.awoken && !mb.started && mb.enabled && mb.Alive && g.activeInHierarchy && !DestroyedThisFrame(mb))
                     {
                         mb.started = true;
                         mb.Send("Start");
                     }
+        }
+
+        /// <summary>Destroyed in this frame (as a duplicate singleton in Awake): Start never runs.</summary>
+        static bool DestroyedThisFrame(MonoBehaviour mb)
+        {
+            foreach (KeyValuePair<Object, float> d in pendingDestroys)
+                if (d.Value <= Time.time && (ReferenceEquals(d.Key, mb)
+                    || (d.Key is GameObject && ((GameObject)d.Key).Subtree(true).Contains(mb.gameObject))))
+                    return true;
+            return false;
         }
 
         static void SendToAll(string message)

@@ -453,7 +453,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly) continue;
-                    if (!engine && (!f.IsPublic || f.IsNotSerialized || !Serialized(f.FieldType))) continue;
+                    if (!engine && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute), false) || !Serialized(f.FieldType))) continue;
                     f.SetValue(to, Map(f.GetValue(from), map));
                 }
             }
