@@ -138,7 +138,9 @@ public static partial class Scenes
         Transform view = Ui("ScrollView", page);
         ScrollRect scroll = view.gameObject.AddComponent<ScrollRect>();
         scroll.content = (RectTransform)Ui("Content", view);
-        view.gameObject.AddComponent<ScrollPage>();
+        UIPageIndicator indicator = view.gameObject.AddComponent<UIPageIndicator>();
+        indicator.scrollPage = view.gameObject.AddComponent<ScrollPage>();
+        indicator.txt_Page = Label("Txt_Page", view);
         levels.PageItemParent = scroll.content.gameObject;
         return levels;
     }
