@@ -164,7 +164,7 @@ namespace UnityEngine
         static void DestroyNow(Object o)
         {
             GameObject g = o as GameObject;
-            if (g != null)
+            if ((object)g != null)
             {
                 if (g.destroyed) return;
                 List<GameObject> tree = g.Subtree(true).ToList();
@@ -188,9 +188,9 @@ namespace UnityEngine
 
         // ---- the frame loop ----
 
-        /// <summary>Runs one frame: Start, FixedUpdate, physics, Update, coroutines, animators,
-        /// OnGUI, then the end of the frame (destroys, scene loads). Input set before it is seen
-        /// in it.</summary>
+        /// <summary>Runs one frame: Start, FixedUpdate, physics (and the destroys asked for in them),
+        /// Update, coroutines, animators, OnGUI, then the end of the frame (destroys, scene loads).
+        /// Input set before it is seen in it.</summary>
         public static void Frame()
         {
             FrameCount++;
@@ -200,8 +200,12 @@ namespace UnityEngine
             RunStarts();
             if (Time.deltaTime > 0)
             {
+                int asked = pendingDestroys.Count;
                 SendToAll("FixedUpdate");
                 Physics2D.Step(Time.deltaTime);
+                // As Unity's fixed step ends: objects destroyed in FixedUpdate or in a trigger
+                // message are gone before Update.
+                DestroyDue(asked);
             }
             RunStarts();
             SendToAll("Update");
@@ -253,15 +257,22 @@ namespace UnityEngine
                         mb.Send(message);
         }
 
-        static void EndOfFrame()
+        /// <summary>Destroys the objects whose time has come, of those asked for from the given
+        /// place in the list on.</summary>
+        static void DestroyDue(int from)
         {
-            foreach (KeyValuePair<Object, float> d in pendingDestroys.ToArray())
+            foreach (KeyValuePair<Object, float> d in pendingDestroys.Skip(from).ToArray())
                 if (d.Value <= Time.time)
                 {
                     pendingDestroys.Remove(d);
                     DestroyNow(d.Key);
                 }
             objects.RemoveAll(g => g.destroyed);
+        }
+
+        static void EndOfFrame()
+        {
+            DestroyDue(0);
             foreach (AsyncOperation op in loads.ToArray())
             {
                 if (op.progress < 0.9f) op.progress = 0.9f;
@@ -313,10 +324,11 @@ namespace UnityEngine
                 h.OnPointerClick(data);
         }
 
-        /// <summary>The pointer enters (true) or leaves (false) a UI object.</summary>
+        /// <summary>The pointer enters (true) or leaves (false) a UI object. As in Unity, the exit
+        /// handlers still see the object being left as pointerEnter.</summary>
         public static void Hover(GameObject target, bool enter)
         {
-            PointerEventData data = new PointerEventData { pointerEnter = enter ? target : null };
+            PointerEventData data = new PointerEventData { pointerEnter = target };
             foreach (Component c in target.components.ToArray())
             {
                 if (enter && c is IPointerEnterHandler) ((IPointerEnterHandler)c).OnPointerEnter(data);
