@@ -3,6 +3,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
+
 /// <summary>
 /// The engine's part that Unity's scene files play: registers the scenes and prefabs with the
 /// engine stand-in, each with just the objects, components, names, tags and field links that the
