@@ -141,11 +141,12 @@ public static class Program
         Console.WriteLine("Quit: " + (Host.QuitRequested ? "the game quit" : "the game did not quit") + ", saved stamina " + PersonSystem.LoadPower().Num);
     }
 
-    /// <summary>Leaves a level for the menu as the level's exit button does, if still in one.</summary>
+    /// <summary>Leaves the level for the menu through its pause window's exit button.</summary>
     static void BackToMain()
     {
-        if (SceneManager.GetActiveScene().name == "Main") return;
-        SceneManager.LoadScene("Main");
+        Host.Click(GameObject.Find("Canvas/Top/Btn_Stop"));
+        Host.Frame();
+        Host.Click(GameObject.Find("Canvas/UIStopWindowInfo/GameObject/Menu/Btn_Exit"));
         if (!Host.FramesUntil(MenuLoaded, 1000)) throw new InvalidOperationException("The menu did not finish loading.");
     }
 }
