@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The game keeps its state in statics (singletons, the engine): tests run one at a time.
@@ -22,5 +23,32 @@ public abstract class EngineTest : IDisposable
     {
         Host.Reset();
         Directory.Delete(SaveFolder, true);
+    }
+
+    /// <summary>Starts the game from its first scene, as the player does, and waits until the
+    /// menu has loaded (loading screen at 100, level buttons built).</summary>
+    protected void StartGame()
+    {
+        Scenes.Register();
+        SceneManager.LoadScene(Scenes.First);
+        Host.Frame();
+        Assert.True(Host.FramesUntil(MenuLoaded, 1000), "the menu did not load");
+    }
+
+    protected static bool MenuLoaded()
+    {
+        return SceneManager.GetActiveScene().name == "Main" && UILoadingOneScene.Instance != null
+            && !UILoadingOneScene.Instance.NeedLoading && LevelsControl.Instance.ListLevels.Count > 0;
+    }
+
+    /// <summary>From the menu: the level picker, the level's button, its start button; waits until
+    /// the level scene has loaded.</summary>
+    protected void EnterLevel(int level)
+    {
+        Host.Click(GameObject.Find("Canvas/Main/Center/Btn_Levels"));
+        Host.Frame();
+        Host.Click(LevelsControl.Instance.ListLevels[level - 1]);
+        Host.Click(GameObject.Find("Canvas/Main/Levels/LevelStart/StartBtn"));
+        Assert.True(Host.FramesUntil(() => SceneManager.GetActiveScene().name == "level" + level, 100), "level " + level + " did not load");
     }
 }

@@ -36,6 +36,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         static readonly List<GameObject> createdWhileLoading = new List<GameObject>();
+        static readonly List<MonoBehaviour> unstarted = new List<MonoBehaviour>();
         static int loading;
         internal static string activeScene = "";
         internal static string pendingScene;
@@ -78,6 +79,8 @@ namespace UnityEngine
                 root.isPrefab = true;
                 HashSet<GameObject> inPrefab = new HashSet<GameObject>(root.Subtree(true));
                 objects.RemoveAll(inPrefab.Contains);
+                sceneObjects = null;
+                version++;
                 createdWhileLoading.RemoveAll(inPrefab.Contains);
             }
             if (loading == 0)
@@ -94,12 +97,20 @@ namespace UnityEngine
         {
             g.registered = true;
             objects.Add(g);
+            sceneObjects = null;
+            version++;
             if (Loading) createdWhileLoading.Add(g);
         }
 
+        static GameObject[] sceneObjects;
+        /// <summary>Counts changes to what is in the scene and active (objects, components, enabled).</summary>
+        internal static int version;
+
+        /// <summary>The live objects of the scene (a snapshot, made again after any change).</summary>
         internal static GameObject[] SceneObjects()
         {
-            return objects.Where(g => g.InScene).ToArray();
+            if (sceneObjects == null) sceneObjects = objects.Where(g => g.InScene).ToArray();
+            return sceneObjects;
         }
 
         static void LoadNow(string name)
@@ -124,6 +135,7 @@ namespace UnityEngine
             }
             HashSet<GameObject> before = new HashSet<GameObject>(go.Subtree(false));
             change();
+            version++;
             foreach (GameObject g in go.Subtree(true).ToList())
             {
                 bool now = g.activeInHierarchy, was = before.Contains(g);
@@ -146,6 +158,7 @@ namespace UnityEngine
                 if (!mb.awoken)
                 {
                     mb.awoken = true;
+                    unstarted.Add(mb);
                     mb.Send("Awake");
                 }
                 if (mb.enabled && mb.Alive && mb.gameObject.activeInHierarchy) mb.Send("OnEnable");
@@ -167,6 +180,8 @@ namespace UnityEngine
             if (!ReferenceEquals(g, null))
             {
                 if (g.destroyed) return;
+                sceneObjects = null;
+                version++;
                 List<GameObject> tree = g.Subtree(true).ToList();
                 if (g.InScene)
                     foreach (GameObject d in tree)
@@ -184,6 +199,7 @@ namespace UnityEngine
             if (mb != null && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy) mb.Send("OnDisable");
             comp.destroyed = true;
             comp.gameObject.components.Remove(comp);
+            version++;
         }
 
         // ---- the frame loop ----
@@ -239,13 +255,16 @@ namespace UnityEngine
 
         static void RunStarts()
         {
-            foreach (GameObject g in SceneObjects())
-                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
-                    if (mb.awoken && !mb.started && mb.enabled && mb.Alive && g.activeInHierarchy && !DestroyedThisFrame(mb))
-                    {
-                        mb.started = true;
-                        mb.Send("Start");
-                    }
+            foreach (MonoBehaviour mb in unstarted.ToArray())
+            {
+                if (!mb.Alive) unstarted.Remove(mb);
+                else if (mb.enabled && mb.gameObject.activeInHierarchy && !DestroyedThisFrame(mb))
+                {
+                    unstarted.Remove(mb);
+                    mb.started = true;
+                    mb.Send("Start");
+                }
+            }
         }
 
         /// <summary>Destroyed in this frame (as a duplicate singleton in Awake): Start never runs.</summary>
@@ -260,11 +279,16 @@ namespace UnityEngine
 
         static void SendToAll(string message)
         {
+            List<MonoBehaviour> receivers = new List<MonoBehaviour>();
             foreach (GameObject g in SceneObjects())
-                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
-                    if (mb.started && mb.enabled && mb.Alive && g.activeInHierarchy
-                        && MonoBehaviour.FindMethod(mb.GetType(), message, 0) != null)
-                        mb.Send(message);
+                if (g.activeInHierarchy)
+                    foreach (Component c in g.components)
+                    {
+                        MonoBehaviour mb = c as MonoBehaviour;
+                        if (mb != null && mb.started && MonoBehaviour.FindMethod(mb.GetType(), message, 0) != null) receivers.Add(mb);
+                    }
+            foreach (MonoBehaviour mb in receivers)
+                if (mb.enabled && mb.Alive && mb.gameObject.activeInHierarchy) mb.Send(message);
         }
 
         /// <summary>Destroys the objects whose time has come, of those asked for from the given
@@ -379,6 +403,8 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects) g.destroyed = true;
             objects.Clear();
+            sceneObjects = null;
+            version++;
             pendingDestroys.Clear();
             coroutines.Clear();
             loads.Clear();
@@ -386,6 +412,7 @@ namespace UnityEngine
             scenes.Clear();
             prefabs.Clear();
             createdWhileLoading.Clear();
+            unstarted.Clear();
             Toasts.Clear();
             Resources.cache.Clear();
             PlayerPrefs.values.Clear();

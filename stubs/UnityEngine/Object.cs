@@ -71,7 +71,17 @@ namespace UnityEngine
         internal bool registered;
         bool active = true;
 
-        public string tag = "Untagged";
+        string ownTag = "Untagged";
+
+        public string tag
+        {
+            get { return ownTag; }
+            set
+            {
+                ownTag = value;
+                Host.version++;
+            }
+        }
         public int layer;
 
         public GameObject(string name, params Type[] components)
@@ -107,6 +117,7 @@ namespace UnityEngine
         {
             c.owner = this;
             components.Add(c);
+            Host.version++;
         }
 
         public void SetActive(bool value)
@@ -179,9 +190,20 @@ namespace UnityEngine
             return null;
         }
 
+        static readonly Dictionary<string, GameObject> firstWithTag = new Dictionary<string, GameObject>();
+        static int tagsVersion = -1;
+
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            return Host.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+            if (tagsVersion != Host.version)
+            {
+                firstWithTag.Clear();
+                foreach (GameObject g in Host.SceneObjects())
+                    if (g.activeInHierarchy && !firstWithTag.ContainsKey(g.tag)) firstWithTag[g.tag] = g;
+                tagsVersion = Host.version;
+            }
+            GameObject found;
+            return firstWithTag.TryGetValue(tag, out found) ? found : null;
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -236,6 +258,7 @@ namespace UnityEngine
             {
                 if (value == isEnabled) return;
                 isEnabled = value;
+                Host.version++;
                 OnEnabledChanged();
             }
         }
@@ -251,11 +274,11 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
+            (Type, string, int) key = (type, name, parameters);
             MethodInfo found;
             if (methods.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)

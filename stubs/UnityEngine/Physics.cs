@@ -40,12 +40,20 @@ namespace UnityEngine
     public static class Physics2D
     {
         static readonly Vector2 gravity = new Vector2(0, -9.81f);
-        static readonly HashSet<KeyValuePair<Collider2D, Collider2D>> touching = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
+        static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+
+        static Collider2D[] colliders;
+        static int collidersVersion = -1;
 
         static Collider2D[] Colliders()
         {
-            return Host.SceneObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.Live).ToArray();
+            if (collidersVersion != Host.version)
+            {
+                colliders = Host.SceneObjects().Where(g => g.activeInHierarchy)
+                    .SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.Live).ToArray();
+                collidersVersion = Host.version;
+            }
+            return colliders;
         }
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius)
@@ -71,20 +79,19 @@ namespace UnityEngine
                 foreach (Collider2D c in own)
                     foreach (Collider2D o in all)
                     {
-                        if (own.Contains(o) || !c.Live || !o.Live) continue;
+                        if (Array.IndexOf(own, o) >= 0 || !c.Live || !o.Live) continue;
                         Vector2 d = (Vector2)c.transform.position - (Vector2)o.transform.position;
                         bool overlap = d.magnitude < c.Radius + o.Radius;
                         if (c.isTrigger || o.isTrigger)
                         {
-                            KeyValuePair<Collider2D, Collider2D> pair = c.GetHashCode() < o.GetHashCode()
-                                ? new KeyValuePair<Collider2D, Collider2D>(c, o) : new KeyValuePair<Collider2D, Collider2D>(o, c);
+                            (Collider2D, Collider2D) pair = c.GetHashCode() < o.GetHashCode() ? (c, o) : (o, c);
                             if (overlap && touching.Add(pair)) Tell("OnTriggerEnter2D", c, o);
                             else if (!overlap && touching.Remove(pair)) Tell("OnTriggerExit2D", c, o);
                         }
                         else if (overlap) Bounce(body, d, c.Radius + o.Radius);
                     }
             }
-            touching.RemoveWhere(p => !p.Key.Live || !p.Value.Live);
+            touching.RemoveWhere(p => !p.Item1.Live || !p.Item2.Live);
         }
 
         static void Bounce(Rigidbody2D body, Vector2 d, float distance)
@@ -101,6 +108,10 @@ namespace UnityEngine
             b.gameObject.SendMessage(message, a);
         }
 
-        internal static void Reset() { touching.Clear(); }
+        internal static void Reset()
+        {
+            touching.Clear();
+            collidersVersion = -1;
+        }
     }
 }
