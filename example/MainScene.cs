@@ -182,7 +182,8 @@ public static partial class Scenes
         store.CancleTurnToJinbiBtn = Btn("Btn_Cancle", turnToJinbi, null);
 
         Transform uiPay = Ui("UIPay", menu);
-        store.txt_Pay = Label("Txt_Pay", uiPay);
+        // The pay tab: its button turns the store to the packs (UIStore.ShowPay).
+        store.txt_Pay = Label("Text", Btn("Btn_Pay", menu, store.ShowPay).transform);
         ShowRMBUIControl packs = uiPay.gameObject.AddComponent<ShowRMBUIControl>();
         packs.PayUI = uiPay.gameObject;
         packs.PayParent = Ui("Content", uiPay);

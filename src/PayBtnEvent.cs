@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Builds the purchase confirmation for the clicked shop item from the global prop data, not from
-/// the button's own Prop copy.
+/// the button's own Prop copy; a real-money pack, which that data does not hold, uses its own copy.
 /// </summary>
 public class PayBtnEvent : MonoBehaviour
 {
@@ -11,7 +11,7 @@ public class PayBtnEvent : MonoBehaviour
     {
         Debug.Log(this.GetComponent<Prop>().ID+this.GetComponent<Prop>().Name);
         
-        Prop NowProp =  GlobalSystem.LoadOneGlobalProps(this.GetComponent<Prop>().ID);
+        Prop NowProp = this.GetComponent<Prop>().Money == 2 ? this.GetComponent<Prop>() : GlobalSystem.LoadOneGlobalProps(this.GetComponent<Prop>().ID);
 
         string text_Confirm = "确认花费：" + NowProp.Price;
         // Money selects the currency: 0 silver, 1 gold, 2 real money. Real-money items skip the
@@ -45,11 +45,12 @@ public class PayBtnEvent : MonoBehaviour
 
         if(NowProp.Money != 2)
         {
-            GameObject.Find("Canvas/Main/Shopping/Menu/UIProps/Confirm/Content").GetComponent<Text>().text = text_Confirm;
-            GameObject.Find("Canvas/Main/Shopping/Menu/UIProps/Confirm").GetComponent<PayEvent>().prop = NowProp;
-            GameObject.Find("Canvas/Main/Shopping/Menu/UIProps/Confirm").gameObject.SetActive(true);
+            GameObject.Find("Canvas/Main/Shopping/Menu/UIProps").transform.Find("Confirm/Content").GetComponent<Text>().text = text_Confirm;
+            GameObject.Find("Canvas/Main/Shopping/Menu/UIProps").transform.Find("Confirm").GetComponent<PayEvent>().prop = NowProp;
+            GameObject.Find("Canvas/Main/Shopping/Menu/UIProps").transform.Find("Confirm").gameObject.SetActive(true);
         }else if(NowProp.Money == 2)
         {
+            UnityAndroidExchange.Instance.SetPayProp(NowProp.PropType, NowProp.PropNums, NowProp.ExtraNums);
             UIBuyWindowInfo.Instance.Show(NowProp,0);
         }
        

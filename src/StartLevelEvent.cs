@@ -46,14 +46,12 @@ public class StartLevelEvent : MonoBehaviour
         if (PersonSystem.ifShowAds())
         {
             DataCache.Instance.GameNums++;
-            // After the sixth counted start the ad component takes over loading the level and the
-            // counter resets, so the scene is not loaded here.
+            // After the sixth counted start the remove-ads window takes over: it counts down, then,
+            // unless removal was paid for, shows the ad (whose close loads the level) and resets
+            // the counter. The scene is not loaded here.
             if (DataCache.Instance.GameNums > 5)
             {
-                YomobControl.Instance.YomobState = Tags.YomobState.AFTERTIMES;
-                YomobControl.Instance.levelName = level.Name;
-                YomobControl.Instance.ShowAd();
-                DataCache.Instance.GameNums = 0;
+                UIRemoveAdsWindow.Instance.Show(level.Name);
                 return;
             }
         }

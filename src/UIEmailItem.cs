@@ -15,8 +15,7 @@ public class UIEmailItem : MonoBehaviour {
     public void setData(Email data)
     {
         emailData = data;
-        // Both texts are set from title.
-        txt_Time.text = data.title;
+        txt_Time.text = data.time;
         txt_Title.text = data.title;
         CheckIsRead(data.isRead);
         img_Gift.sprite = GetGiftIcon(data.gift);
