@@ -388,7 +388,11 @@ public static partial class Scenes
             levelEvent.Target_Images = new[] { "ORANGE", "PINK", "PURPLE", "RED", "TURQUOISE", "GREEN", "AIM", "AIMSCORE" }
                 .Select(n => Tex("Targets/" + n)).ToList();
             Clickable(level, levelEvent.OnClick);
-            Host.Animate(level.gameObject.AddComponent<Animator>(), "LevelIdle", "Left", "LevelLeftFlash", "Right", "LevelRightFlash");
+            Animator flash = level.gameObject.AddComponent<Animator>();
+            Host.Animate(flash, "LevelIdle", "Left", "LevelLeftFlash", "Right", "LevelRightFlash");
+            // The flash clips end with an event that lets the picker flash the levels again.
+            Host.AnimationEvent(flash, "LevelLeftFlash", "CanPlayTurnPageAnim");
+            Host.AnimationEvent(flash, "LevelRightFlash", "CanPlayTurnPageAnim");
             Label("LevelName", level);
             Picture("LevelImage", level);
             Transform stars = Ui("ShowStars", level);

@@ -253,6 +253,7 @@ namespace UnityEngine
         internal string state = "";
         internal float time;
         internal Dictionary<string, string> transitions = new Dictionary<string, string>();
+        internal Dictionary<string, string> clipEndEvents = new Dictionary<string, string>();
         internal readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public AnimatorUpdateMode updateMode { get; set; }
@@ -279,8 +280,14 @@ namespace UnityEngine
 
         internal void Advance()
         {
-            if (enabled && gameObject.activeInHierarchy)
-                time += updateMode == AnimatorUpdateMode.UnscaledTime ? Host.FrameTime : Time.deltaTime;
+            if (!enabled || !gameObject.activeInHierarchy) return;
+            float before = time;
+            time += updateMode == AnimatorUpdateMode.UnscaledTime ? Host.FrameTime : Time.deltaTime;
+            string function;
+            // A clip's animation event at its end calls the function on the object's scripts.
+            if (before < 1f && time >= 1f && clipEndEvents.TryGetValue(state, out function))
+                foreach (MonoBehaviour mb in gameObject.components.OfType<MonoBehaviour>().ToArray())
+                    mb.Send(function);
         }
     }
 
@@ -313,7 +320,7 @@ namespace UnityEngine
     {
         public static Vector2 BeginScrollView(Vector2 scrollPosition) { return scrollPosition; }
         public static void EndScrollView() { }
-        public static void Label(string text) { }
+        public static void Label(string text) { Host.GuiLabels.Add(text); }
     }
 
     public sealed class AsyncOperation

@@ -27,6 +27,8 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
         /// <summary>Texts the phone would have shown as toasts, in order.</summary>
         public static readonly List<string> Toasts = new List<string>();
+        /// <summary>Texts the OnGUI calls of the last frame laid out on the screen.</summary>
+        public static readonly List<string> GuiLabels = new List<string>();
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
@@ -211,6 +213,7 @@ namespace UnityEngine
             foreach (GameObject g in SceneObjects())
                 foreach (Animator a in g.components.OfType<Animator>().ToArray())
                     a.Advance();
+            GuiLabels.Clear();
             SendToAll("OnGUI");
             EndOfFrame();
             Input.EndFrame();
@@ -355,6 +358,13 @@ namespace UnityEngine
                 animator.transitions[triggerStatePairs[i]] = triggerStatePairs[i + 1];
         }
 
+        /// <summary>Gives a state's clip an animation event at its end: the named function of the
+        /// animator's object's scripts is called once the state has played one second.</summary>
+        public static void AnimationEvent(Animator animator, string state, string function)
+        {
+            animator.clipEndEvents[state] = function;
+        }
+
         /// <summary>Hooks a handler to a UI event the way the editor does (kept by Instantiate,
         /// not removed by RemoveAllListeners).</summary>
         public static void Wire(Events.UnityEvent e, Events.UnityAction call)
@@ -375,6 +385,7 @@ namespace UnityEngine
             prefabs.Clear();
             createdWhileLoading.Clear();
             Toasts.Clear();
+            GuiLabels.Clear();
             Resources.cache.Clear();
             PlayerPrefs.values.Clear();
             loading = 0;
