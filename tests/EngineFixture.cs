@@ -27,8 +27,13 @@ public abstract class EngineTest : IDisposable
 
     /// <summary>Starts the game from its first scene, as the player does, and waits until the
     /// menu has loaded (loading screen at 100, level buttons built).</summary>
-    protected void StartGame()
+    protected static void StartGame()
     {
+        // Statics that outlive a start, back at their first values.
+        Physicalpower.TimeMinute = 3;
+        Physicalpower.TimeSeconds = 60f;
+        Physicalpower.isOnAdd = true;
+        Together.TGSDK.Reset();
         Scenes.Register();
         SceneManager.LoadScene(Scenes.First);
         Host.Frame();
@@ -43,7 +48,7 @@ public abstract class EngineTest : IDisposable
 
     /// <summary>From the menu: the level picker, the level's button, its start button; waits until
     /// the level scene has loaded.</summary>
-    protected void EnterLevel(int level)
+    protected static void EnterLevel(int level)
     {
         Host.Click(GameObject.Find("Canvas/Main/Center/Btn_Levels"));
         Host.Frame();

@@ -17,17 +17,6 @@ public class MenuPanelTests : EngineTest
     const string Top = "Canvas/Main/Levels/Top/";
     const string Pages = "Canvas/Main/Levels/ScrollView";
 
-    /// <summary>Plays from the first scene until the menu has loaded its level pages.</summary>
-    static void LoadMain()
-    {
-        // Left false by a level's exit button, it would give five hearts on entering the menu.
-        Physicalpower.isOnAdd = true;
-        Scenes.Register();
-        SceneManager.LoadScene(Scenes.First);
-        Assert.True(Host.FramesUntil(() => SceneManager.GetActiveScene().name == "Main" && UILoadingOneScene.Instance != null
-            && !UILoadingOneScene.Instance.NeedLoading && LevelsControl.Instance.ListLevels.Count > 0, 1000));
-    }
-
     /// <summary>The save a player who last quit minutesAgo with hearts left comes back to.</summary>
     static void SavedPower(int hearts, int minutesAgo)
     {
@@ -65,7 +54,7 @@ public class MenuPanelTests : EngineTest
         PersonSystem.LoadXmlDoc();
         for (int level = 1; level <= 10; level++) PersonSystem.SetLevels(level.ToString(), 1);
         foreach (string id in new[] { "1", "2", "5" }) PersonSystem.SetTaskFinished(id);
-        LoadMain();
+        StartGame();
         Assert.Equal("3", Label(TaskBadge + "/Txt_TaskNums"));
 
         Click("Canvas/Main/Center/Btns/Btn_Task");
@@ -94,7 +83,7 @@ public class MenuPanelTests : EngineTest
         for (int level = 1; level <= 3; level++) PersonSystem.SetLevels(level.ToString(), 3);
         PersonSystem.SetTaskFinished("1");
         PersonSystem.SetTaskGET("1");
-        LoadMain();
+        StartGame();
         Assert.Null(Find(TaskBadge));
         Assert.Null(Find("Canvas/Main/Center/Btns/Btn_ShowBtns/Img_Remind"));
 
@@ -125,7 +114,7 @@ public class MenuPanelTests : EngineTest
     public void FoodsRaiseHeartsUpToThirtyAndAreBoughtWithSilver()
     {
         SavedPower(20, 0);
-        LoadMain();
+        StartGame();
         Click(Top + "Power/Btn_AddPower");
         Transform juice = Row(FoodList, 0), salad = Row(FoodList, 1);
         Assert.Equal("20/30", Label("Canvas/UIAddPower/Window/Menu/Txt_Power"));
@@ -168,7 +157,7 @@ public class MenuPanelTests : EngineTest
             .Replace("price=\"2000\" money=\"0\"", "price=\"2000\" money=\"2\""));
         PersonSystem.LoadXmlDoc();
         PersonSystem.UseProp(Prop.PropTypes.XPOWER);
-        LoadMain();
+        StartGame();
         Click(Top + "Power/Btn_AddPower");
         Transform juice = Row(FoodList, 0), salad = Row(FoodList, 1);
 
@@ -196,7 +185,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void SettingsSwitchMusicAndEffectsAndThePanelsSlideAway()
     {
-        LoadMain();
+        StartGame();
         AudioSource music = Sound.Instance.audioSourceMusic;
         Assert.True(music.isPlaying);
         Click("Canvas/Main/Center/Btns/Btn_Sound");
@@ -236,7 +225,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void SettingsPanelIgnoresTapsAndStaysUntilItsCloseClipHasPlayed()
     {
-        LoadMain();
+        StartGame();
         Click("Canvas/Main/Center/Btns/Btn_Sound");
         Host.Press(true);
         Host.Frames(60);
@@ -259,7 +248,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void WatchingTheAdForGoldAddsFifty()
     {
-        LoadMain();
+        StartGame();
         int ads = TGSDK.ShownAds.Count;
         Click(Top + "JinBi/Btn_AddJinbi");
         Click("Canvas/Main/Shopping/Menu/UIPay/Btn_GetJinbi");
@@ -278,7 +267,7 @@ public class MenuPanelTests : EngineTest
     {
         // Eight minutes away from 20 hearts refill two.
         SavedPower(20, 8);
-        LoadMain();
+        StartGame();
         Assert.Equal("22", Label(Top + "Power/Txt_Heart"));
 
         Host.Key(KeyCode.Escape);
@@ -295,7 +284,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void CancelSlidesTheQuitWindowAwayAndTheBackKeyOpensItAgain()
     {
-        LoadMain();
+        StartGame();
         Host.Key(KeyCode.Escape);
         Host.Frame();
         Click("Canvas/UIMainStopWindow/Window/Menu/Btn_Cancel");
@@ -315,7 +304,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void DraggingThePickerTurnsThePageAndFlashesTheLevels()
     {
-        LoadMain();
+        StartGame();
         Click("Canvas/Main/Center/Btn_Levels");
         Host.Frame();
         GameObject view = Find(Pages);
@@ -334,7 +323,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void PagesStopAtTheEndsAndAFlashPlaysToItsEndBeforeTheNext()
     {
-        LoadMain();
+        StartGame();
         Click("Canvas/Main/Center/Btn_Levels");
         Host.Frame();
         GameObject view = Find(Pages);
@@ -359,7 +348,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void LogWindowShowsTheLinesLoggedSinceTheMenuCameUp()
     {
-        LoadMain();
+        StartGame();
         ErrorDisplay log = Find("ErrorDisplay").GetComponent<ErrorDisplay>();
         Host.Frame();
         Assert.Empty(Host.GuiLabels);
@@ -375,7 +364,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void LogWindowMissesTheLinesLoggedWhileDisabled()
     {
-        LoadMain();
+        StartGame();
         ErrorDisplay log = Find("ErrorDisplay").GetComponent<ErrorDisplay>();
         log.Log = true;
         log.enabled = false;

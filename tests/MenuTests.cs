@@ -16,19 +16,6 @@ public class MenuTests : EngineTest
 {
     // ---- playing ----
 
-    /// <summary>Starts the game from its first scene and runs frames until the menu has loaded.</summary>
-    static void StartGame()
-    {
-        // Statics that outlive a start, back at their first values.
-        Physicalpower.TimeMinute = 3;
-        Physicalpower.TimeSeconds = 60f;
-        Physicalpower.isOnAdd = true;
-        TGSDK.Reset();
-        Scenes.Register();
-        SceneManager.LoadScene(Scenes.First);
-        Assert.True(Host.FramesUntil(MenuLoaded, 1000));
-    }
-
     /// <summary>A later start: the game ended, only the save folder is left.</summary>
     static void StartAgain()
     {
@@ -41,12 +28,6 @@ public class MenuTests : EngineTest
     {
         SceneManager.LoadScene("Main");
         Assert.True(Host.FramesUntil(MenuLoaded, 1000));
-    }
-
-    static bool MenuLoaded()
-    {
-        return SceneManager.GetActiveScene().name == "Main" && UILoadingOneScene.Instance != null
-            && !UILoadingOneScene.Instance.NeedLoading && LevelsControl.Instance.ListLevels.Count > 0;
     }
 
     static void Tap(string path)
