@@ -90,6 +90,8 @@ public class UIBuyWindowInfoOperationManager : MonoBehaviour {
         if(PersonSystem.LoadMoney(1) >= data.Price)
         {
             UIBuyWindowInfo.Instance.go_Menu.SetActive(false);
+            PersonSystem.SetMoney(1, -1 * data.Price);
+            PersonSystem.SetProps(data.PropType, data.PropNums);
             // ADDSTEPS is spent at once: one is taken from stock, five steps are added and the aim
             // line is shown again.
             if(data.PropType == Prop.PropTypes.ADDSTEPS)
