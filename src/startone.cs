@@ -46,6 +46,7 @@ public class startone : MonoBehaviour
         startbtn.onClick.AddListener(() =>
         {
             Tags.CHOOSED_LEVEL = -99;
+            PlayerPrefs.SetInt("Levelnum", -99);
             Physicalpower.Instance.SetPower();
             SceneManager.LoadScene("Game_Endless");
         });
@@ -63,6 +64,7 @@ public class startone : MonoBehaviour
         RobPointBtn.onClick.AddListener(() =>
         {
             Tags.CHOOSED_LEVEL = -98;
+            PlayerPrefs.SetInt("Levelnum", -98);
             Physicalpower.Instance.SetPower();
             SceneManager.LoadScene("Game_RobPoint");
         });
