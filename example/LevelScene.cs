@@ -38,10 +38,11 @@ public static partial class Scenes
         wallControl.LeftWall = LevelWall("LeftWall", walls, new Vector3(-WallCircleRadius, 0, 0));
         wallControl.RightWall = LevelWall("RightWall", walls, new Vector3(WallCircleRadius, 0, 0));
         wallControl.go_TopWall = LevelWall("TopWall", walls, new Vector3(0, WallCircleRadius, 0));
-        // The bottom edge: a missed ball is handed back there (Destroyball); a cluster ball that
-        // reaches it ends the level. Its body lets it notice the cluster's resting balls.
+        // The bottom edge, level with the launcher: a missed ball is handed back there
+        // (Destroyball); a cluster ball grown down to it ends the level. Its body lets it notice
+        // the cluster's resting balls.
         Transform bottom = Obj("BottomWall", walls, "Destroyball");
-        bottom.position = new Vector3(0, -camera.orthographicSize - WallCircleRadius, 0);
+        bottom.position = new Vector3(0, -4.4f - WallCircleRadius, 0);
         bottom.gameObject.AddComponent<TriggerWall>();
         CircleCollider(bottom.gameObject, WallCircleRadius, true);
         bottom.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
