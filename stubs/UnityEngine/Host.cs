@@ -280,6 +280,17 @@ namespace UnityEngine
             return false;
         }
 
+        /// <summary>The objects whose destroy is due: asked for before the step, outside the fixed
+        /// step (a UI event), so Unity would have removed them at the end of that frame.</summary>
+        internal static HashSet<GameObject> DestroyedBeforeStep()
+        {
+            HashSet<GameObject> gone = new HashSet<GameObject>();
+            foreach (KeyValuePair<Object, float> d in pendingDestroys)
+                if (d.Value <= Time.time && d.Key is GameObject)
+                    gone.UnionWith(((GameObject)d.Key).Subtree(true));
+            return gone;
+        }
+
         static void SendToAll(string message)
         {
             List<MonoBehaviour> receivers = new List<MonoBehaviour>();

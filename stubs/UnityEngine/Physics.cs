@@ -68,11 +68,13 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            Collider2D[] all = Colliders();
+            // What was destroyed before this step is gone by the time Unity's physics runs.
+            HashSet<GameObject> gone = Host.DestroyedBeforeStep();
+            Collider2D[] all = Colliders().Where(c => !gone.Contains(c.gameObject)).ToArray();
             foreach (Rigidbody2D body in Host.SceneObjects().Where(g => g.activeInHierarchy)
                 .Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null).ToArray())
             {
-                if (!body.Alive) continue;
+                if (!body.Alive || gone.Contains(body.gameObject)) continue;
                 body.velocity = body.velocity + gravity * (body.gravityScale * dt);
                 body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);
                 Collider2D[] own = body.gameObject.GetComponentsInChildren<Collider2D>().Where(c => c.Live).ToArray();
