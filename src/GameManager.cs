@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour
             {
                 Debug.Log("show");
                 StartFadingTimep = Time.time;
-                UIStopWindowInfo.Instance.Show();
+                ShowUIStopWindow();
                 fading = true;
             }
             else 

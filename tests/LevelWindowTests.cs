@@ -401,7 +401,7 @@ public class LevelWindowTests : EngineTest, IDisposable
     public void PauseReplayRestoresTimeAndMainReopensTheLevelsStartPanel()
     {
         Play(2);
-        Tap(Top + "Btn_Stop");
+        Host.Key(KeyCode.Escape);
         Host.Frame();
         Tap(Pause + "Btn_PlayAgain");
         Assert.Equal(1f, Time.timeScale);
