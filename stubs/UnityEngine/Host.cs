@@ -358,6 +358,8 @@ namespace UnityEngine
         /// <summary>A tap on a UI object: selection, its button or toggle, its click handlers.</summary>
         public static void Click(GameObject target)
         {
+            // Only what is on the screen can be tapped.
+            if (!target.activeInHierarchy) return;
             EventSystem.current.currentSelectedGameObject = target;
             PointerEventData data = new PointerEventData { pointerEnter = target };
             Button button = target.GetComponent<Button>();
@@ -369,7 +371,7 @@ namespace UnityEngine
                 toggle.onValueChanged.Invoke(toggle.isOn);
             }
             foreach (IPointerClickHandler h in target.components.OfType<IPointerClickHandler>().ToArray())
-                h.OnPointerClick(data);
+                if (((Behaviour)h).enabled) h.OnPointerClick(data);
         }
 
         /// <summary>The pointer enters (true) or leaves (false) a UI object. As in Unity, the exit
