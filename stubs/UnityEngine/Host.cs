@@ -258,10 +258,12 @@ namespace UnityEngine
 
         static void RunStarts()
         {
+            HashSet<Object> gone = DueDestroys();
             foreach (MonoBehaviour mb in unstarted.ToArray())
             {
                 if (!mb.Alive) unstarted.Remove(mb);
-                else if (mb.enabled && mb.gameObject.activeInHierarchy && !DestroyedThisFrame(mb))
+                // A duplicate destroyed in Awake never starts.
+                else if (mb.enabled && mb.gameObject.activeInHierarchy && !gone.Contains(mb) && !gone.Contains(mb.gameObject))
                 {
                     unstarted.Remove(mb);
                     mb.started = true;
@@ -270,24 +272,17 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Destroyed in this frame (as a duplicate singleton in Awake): Start never runs.</summary>
-        static bool DestroyedThisFrame(MonoBehaviour mb)
+        /// <summary>The objects (with the whole tree of a destroyed GameObject) whose destroy is due:
+        /// Unity has removed them before the next Start or physics step.</summary>
+        internal static HashSet<Object> DueDestroys()
         {
+            HashSet<Object> gone = new HashSet<Object>(ReferenceEqualityComparer.Instance);
             foreach (KeyValuePair<Object, float> d in pendingDestroys)
-                if (d.Value <= Time.time && (ReferenceEquals(d.Key, mb)
-                    || (d.Key is GameObject && ((GameObject)d.Key).Subtree(true).Contains(mb.gameObject))))
-                    return true;
-            return false;
-        }
-
-        /// <summary>The objects whose destroy is due: asked for before the step, outside the fixed
-        /// step (a UI event), so Unity would have removed them at the end of that frame.</summary>
-        internal static HashSet<GameObject> DestroyedBeforeStep()
-        {
-            HashSet<GameObject> gone = new HashSet<GameObject>();
-            foreach (KeyValuePair<Object, float> d in pendingDestroys)
-                if (d.Value <= Time.time && d.Key is GameObject)
-                    gone.UnionWith(((GameObject)d.Key).Subtree(true));
+                if (d.Value <= Time.time)
+                {
+                    gone.Add(d.Key);
+                    if (d.Key is GameObject) gone.UnionWith(((GameObject)d.Key).Subtree(true));
+                }
             return gone;
         }
 

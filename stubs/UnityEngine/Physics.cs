@@ -69,7 +69,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             // What was destroyed before this step is gone by the time Unity's physics runs.
-            HashSet<GameObject> gone = Host.DestroyedBeforeStep();
+            HashSet<Object> gone = Host.DueDestroys();
             Collider2D[] all = Colliders().Where(c => !gone.Contains(c.gameObject)).ToArray();
             foreach (Rigidbody2D body in Host.SceneObjects().Where(g => g.activeInHierarchy)
                 .Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null).ToArray())
