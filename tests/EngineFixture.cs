@@ -25,6 +25,13 @@ public abstract class EngineTest : IDisposable
         Directory.Delete(SaveFolder, true);
     }
 
+    /// <summary>A save as a returning player has it (the template plus the given changes).</summary>
+    protected static void Saved(int hearts = 30, double minutesAway = 0, float residueMins = 3, float residueSecs = 60)
+    {
+        PersonSystem.LoadXmlDoc();
+        PersonSystem.SetPower(new Power { Num = hearts, LastExit = DateTime.Now.AddMinutes(-minutesAway).ToString(), residueMins = residueMins, residueSecs = residueSecs });
+    }
+
     /// <summary>Starts the game from its first scene, as the player does, and waits until the
     /// menu has loaded (loading screen at 100, level buttons built).</summary>
     protected static void StartGame()

@@ -17,13 +17,6 @@ public class MenuPanelTests : EngineTest
     const string Top = "Canvas/Main/Levels/Top/";
     const string Pages = "Canvas/Main/Levels/ScrollView";
 
-    /// <summary>The save a player who last quit minutesAgo with hearts left comes back to.</summary>
-    static void SavedPower(int hearts, int minutesAgo)
-    {
-        PersonSystem.LoadXmlDoc();
-        PersonSystem.SetPower(new Power { Num = hearts, LastExit = DateTime.Now.AddMinutes(-minutesAgo).ToString(), residueMins = 3, residueSecs = 60 });
-    }
-
     static GameObject Find(string path) { return GameObject.Find(path); }
 
     static string Label(string path) { return Find(path).GetComponent<Text>().text; }
@@ -113,7 +106,7 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void FoodsRaiseHeartsUpToThirtyAndAreBoughtWithSilver()
     {
-        SavedPower(20, 0);
+        Saved(hearts: 20);
         StartGame();
         Click(Top + "Power/Btn_AddPower");
         Transform juice = Row(FoodList, 0), salad = Row(FoodList, 1);
@@ -266,7 +259,7 @@ public class MenuPanelTests : EngineTest
     public void BackKeyOpensTheQuitWindowAndQuittingSavesThePower()
     {
         // Eight minutes away from 20 hearts refill two.
-        SavedPower(20, 8);
+        Saved(hearts: 20, minutesAway: 8);
         StartGame();
         Assert.Equal("22", Label(Top + "Power/Txt_Heart"));
 

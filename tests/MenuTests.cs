@@ -62,13 +62,6 @@ public class MenuTests : EngineTest
 
     // ---- the save ----
 
-    /// <summary>A save as a returning player has it (the template plus the given changes).</summary>
-    static void Saved(int hearts = 30, double minutesAway = 0, float residueMins = 3, float residueSecs = 60)
-    {
-        PersonSystem.LoadXmlDoc();
-        PersonSystem.SetPower(new Power { Num = hearts, LastExit = DateTime.Now.AddMinutes(-minutesAway).ToString(), residueMins = residueMins, residueSecs = residueSecs });
-    }
-
     static int Owned(Prop.PropTypes type)
     {
         return PersonSystem.LoadOneProps(type).PropNums;
