@@ -31,6 +31,9 @@ public class LevelEvent : MonoBehaviour
             Debug.Log("i found it");
             go_Start.transform.name = "LevelStart";
             Transform propsParentTransform = go_Start.transform.Find("Props").transform;
+            // Each prop on the panel gets its owned count from the save: an owned prop is free.
+            foreach (Prop prop in propsParentTransform.gameObject.GetComponentsInChildren<Prop>())
+                prop.PropNums = PersonSystem.LoadOneProps(prop.PropType).PropNums;
             // level.Name must be a plain integer string; int.Parse throws on anything else, and
             // the same name is used as the aim key.
             List<Aim> aims = GlobalSystem.LoadAimInfo(int.Parse(level.Name));

@@ -114,6 +114,9 @@ public class Prop : MonoBehaviour
                 //对于闯关界面，道具为被选中状态
                 this.transform.Find("Choosed").gameObject.SetActive(false);
                 isChoosed = false;
+                // A prop not owned gives its silver price back to the panel's total.
+                if (PropNums <= 0)
+                    GameObject.Find("Canvas/Main/Levels").GetComponent<LevelsControl>().PropsPrices -= (int)Price;
             }
             else
             {
@@ -126,6 +129,9 @@ public class Prop : MonoBehaviour
                 else
                 {
                     isCanBuy = GameObject.Find("Canvas/Main/Levels").GetComponent<LevelsControl>().isCanBuy(Price);
+                    // The panel's total holds the silver of the chosen props that are not owned.
+                    if (isCanBuy)
+                        GameObject.Find("Canvas/Main/Levels").GetComponent<LevelsControl>().PropsPrices += (int)Price;
                 }
                 
                 if (isCanBuy)

@@ -33,13 +33,19 @@ public class StartLevelEvent : MonoBehaviour
         Debug.Log("准备进入关卡：" + level.Name);
         PlayerPrefs.SetInt("Levelnum", int.Parse(level.Name));
         DataCache.Instance.Reset();
-        // Props under the start panel are copied into the level cache after Reset, so they carry
-        // into the level scene.
+        // Props under the start panel are copied into the level cache after Reset. A chosen prop
+        // that is not owned is bought with silver and added to the save, which the level's prop
+        // bar reads.
         GameObject GameObject_PropsParentTransform = GameObject.Find(go_Props_path);
         for (int i = 0; i < GameObject_PropsParentTransform.transform.childCount; i++)
         {
             Prop NowProp = GameObject_PropsParentTransform.transform.GetChild(i).GetComponent<Prop>();
             DataCache.Instance.PropsWhenInLevel.Add(NowProp);
+            if (NowProp != null && NowProp.isChoosed && NowProp.PropNums <= 0)
+            {
+                PersonSystem.SetMoney(0, -NowProp.Price);
+                PersonSystem.SetProps(NowProp.PropType, 1);
+            }
         }
 
         Physicalpower.Instance.SetPower();

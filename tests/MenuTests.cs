@@ -244,26 +244,57 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void StartPanelRefusesPropsSilverCannotCoverAndStartsWithoutFiveHearts()
+    public void StartPanelBuysChosenPropsNotOwnedWithinTheSilverAndStartsNotWithoutFiveHearts()
     {
-        Saved(hearts: 4);
-        PersonSystem.SetMoney(0, -2600);
+        Saved();
+        PersonSystem.SetLevels("1", 1);
+        PersonSystem.SetLevels("2", 1);
+        PersonSystem.SetMoney(0, -2450);
+        PersonSystem.SetProps(Prop.PropTypes.BOOM, -2);
+        PersonSystem.SetProps(Prop.PropTypes.CHANGE, -2);
         StartGame();
-        Transform panel = OpenLevel("1");
+        Transform panel = OpenLevel("3");
+        GameObject boom = panel.Find("Props/BOOM").gameObject;
+        GameObject change = panel.Find("Props/CHANGE").gameObject;
 
-        // 400 silver do not cover a 500 prop: not chosen.
-        Assert.Contains("银币不足", Printed(() => Host.Click(panel.Find("Props/BOOM").gameObject)));
-        Assert.False(panel.Find("Props/BOOM/Choosed").gameObject.activeSelf);
-        // An owned prop is chosen whatever the silver, and a second tap takes it back.
-        Prop owned = panel.Find("Props/ADDSTEPS").GetComponent<Prop>();
-        owned.PropNums = 1;
-        Host.Click(owned.gameObject);
-        Assert.True(owned.isChoosed);
-        Assert.True(owned.transform.Find("Choosed").gameObject.activeSelf);
-        Host.Click(owned.gameObject);
-        Assert.False(owned.transform.Find("Choosed").gameObject.activeSelf);
+        // 550 silver, none owned: one 500 prop is chosen, a second one only once the first is
+        // given back.
+        Host.Click(boom);
+        Assert.True(boom.transform.Find("Choosed").gameObject.activeSelf);
+        Assert.Contains("银币不足", Printed(() => Host.Click(change)));
+        Assert.False(change.transform.Find("Choosed").gameObject.activeSelf);
+        Host.Click(boom);
+        Host.Click(change);
+        Assert.False(boom.transform.Find("Choosed").gameObject.activeSelf);
+        Assert.True(change.transform.Find("Choosed").gameObject.activeSelf);
+
+        // The start pays 500 silver and 5 hearts, and the level's prop bar has the prop bought.
+        Host.Click(panel.Find("StartBtn").gameObject);
+        Assert.True(Host.FramesUntil(() => SceneManager.GetActiveScene().name == "level3", 100));
+        Host.Frame();
+        Assert.Equal(50, PersonSystem.LoadMoney(0));
+        Assert.Equal(25, Physicalpower.heartnum);
+        UIPropItem[] bar = GameObject.Find("Canvas/UIProp/Menu/Props").GetComponentsInChildren<UIPropItem>();
+        Assert.Equal("1", bar[(int)Prop.PropTypes.CHANGE].txt_PropNums.text);
+        Assert.True(bar[(int)Prop.PropTypes.BOOM].go_Buy.activeSelf);
+
+        // Two owned and 100 silver: the prop is chosen for free and nothing is charged.
+        PersonSystem.SetProps(Prop.PropTypes.BOOM, 2);
+        PersonSystem.SetMoney(0, 50);
+        BackToMain();
+        panel = OpenLevel("3");
+        Host.Click(panel.Find("Props/BOOM").gameObject);
+        Assert.True(panel.Find("Props/BOOM/Choosed").gameObject.activeSelf);
+        Host.Click(panel.Find("StartBtn").gameObject);
+        Host.Frame();
+        Assert.Equal("level3", SceneManager.GetActiveScene().name);
+        Assert.Equal(100, PersonSystem.LoadMoney(0));
+        Assert.Equal(2, Owned(Prop.PropTypes.BOOM));
 
         // Four hearts: the add-power window opens, nothing is spent, the level does not load.
+        Saved(hearts: 4);
+        StartAgain();
+        panel = OpenLevel("1");
         Host.Click(panel.Find("StartBtn").gameObject);
         Host.Frame();
         Assert.True(UIAddPower.Instance.go_Menu.activeSelf);
