@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour
     public void ShowUIStopWindow()
     {
         UIStopWindowInfo.Instance.Show();
-        UIStopWindowInfo.Instance.SetData(int.Parse(levelname),true,true);
+        UIStopWindowInfo.Instance.SetData(int.Parse(levelname),Sound.Instance.PlayVideo,Sound.Instance.PlayMusic);
     }
 
     /// <summary>

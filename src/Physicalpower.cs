@@ -213,8 +213,8 @@ public class Physicalpower : MonoBehaviour
                 if (value1 - (num1 * 60f + num2) > 0)
                 {
                     heartnum++;
-                    TimeSeconds = (int)(value1 - num1 * 60f + num2) % 60;
-                    TimeMinute = (int)(value1 - num1 * 60f + num2) / 60;
+                    TimeSeconds = (int)(4 * 60 - (value1 - (num1 * 60f + num2))) % 60;
+                    TimeMinute = (int)(4 * 60 - (value1 - (num1 * 60f + num2))) / 60;
                 }
                 else
                 {
@@ -270,7 +270,7 @@ public class Physicalpower : MonoBehaviour
             else
                 timeText += TimeMinute.ToString();
             timeText += ":";
-            if (TimeSeconds.ToString().Length == 1)
+            if (TimeSeconds.ToString("f0").Length == 1)
                 timeText = timeText + "0" + TimeSeconds.ToString("f0");
             else
                 timeText += TimeSeconds.ToString("f0");

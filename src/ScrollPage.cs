@@ -209,6 +209,8 @@ public class ScrollPage : MonoBehaviour, IBeginDragHandler, IEndDragHandler
                 pages.Add(hor);
                 Debug.Log(i + " page:" + hor);
             }
+            currentPageIndex = index;
+            OnPageChanged.Invoke(pages.Count, currentPageIndex);
         }
 
 

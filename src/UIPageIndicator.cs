@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 关卡选择的页码指示：ScrollPage 每次翻页时显示当前页/总页数
+/// 关卡选择的页码指示：ScrollPage 建好页面时和每次翻页时显示当前页/总页数
 /// </summary>
 public class UIPageIndicator : MonoBehaviour {
 

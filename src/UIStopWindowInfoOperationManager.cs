@@ -17,10 +17,12 @@ public class UIStopWindowInfoOperationManager : MonoBehaviour {
         LevelNums = _data;
         isVoiceOpen = _isVoiceOpen;
         isMusicOpen = _isMusicOpen;
+        go_isVoiceClose.SetActive(!isVoiceOpen);
+        go_isMusicClose.SetActive(!isMusicOpen);
     }
 
     /// <summary>
-    /// Only flips the local flag and the off icon; no audio setting is changed here.
+    /// Flips the flag and the off icon, and switches Sound's effects (music below) with them.
     /// </summary>
     public void Btn_OnClick_Voice()
     {
@@ -36,6 +38,7 @@ public class UIStopWindowInfoOperationManager : MonoBehaviour {
             go_isVoiceClose.SetActive(false);
             isVoiceOpen = true;
         }
+        Sound.Instance.PlayVideo = isVoiceOpen;
     }
 
     public void Btn_OnClick_Music()
@@ -52,6 +55,7 @@ public class UIStopWindowInfoOperationManager : MonoBehaviour {
             go_isMusicClose.SetActive(false);
             isMusicOpen = true;
         }
+        Sound.Instance.PlayMusic = isMusicOpen;
     }
 
     public void Btn_OnClick_Rule()

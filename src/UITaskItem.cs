@@ -153,8 +153,10 @@ public class UITaskItem : MonoBehaviour
 
 	public void OnBtnReward()
 	{
-		// The data is stored for the info window before the reward request is sent.
+		// The data is stored for the info window, which opens with the task's rewards before the
+		// reward request is sent.
 		UIInfoWindow.Instance.dataManager.SetData(data);
+		UIInfoWindow.Instance.Show("获得奖励", Tags.InfoWindowType.Task);
 		Test.Instance.GetTaskRewardRequest(data.id, data.rewardData);
 
 

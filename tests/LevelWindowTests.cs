@@ -208,7 +208,7 @@ public class LevelWindowTests : EngineTest, IDisposable
     // ---- 7. pause ----
 
     [Fact]
-    public void PauseStopsTimeTogglesFlipTheirIconsAndExitRestoresTimeAndGoesToMain()
+    public void PauseStopsTimeSwitchesTheSoundAndExitRestoresTimeAndGoesToMain()
     {
         Play(20);
         Tap(Top + "Btn_Stop");
@@ -223,14 +223,26 @@ public class LevelWindowTests : EngineTest, IDisposable
         Tap(Pause + "Btn_Music");
         Assert.True(Shown(Pause + "Btn_Voice/VoiceClose"));
         Assert.True(Shown(Pause + "Btn_Music/MusicClose"));
+        Assert.False(Sound.Instance.PlayVideo || Sound.Instance.PlayMusic || Sound.Instance.audioSourceMusic.isPlaying);
         Tap(Pause + "Btn_Voice");
         Assert.False(Shown(Pause + "Btn_Voice/VoiceClose"));
         Assert.True(Shown(Pause + "Btn_Music/MusicClose"));
+        Assert.True(Sound.Instance.PlayVideo);
 
         Tap(Pause + "Btn_Exit");
         Assert.Equal(1f, Time.timeScale);
         BackAtMain();
         Assert.Null(Find(StartPanel));
+
+        // The next level's pause window shows the sound as it is, and a tap switches it.
+        EnterLevel(20);
+        Assert.True(Host.FramesUntil(() => GameManager.Instance.AniPlayEnd, 500));
+        Tap(Top + "Btn_Stop");
+        Host.Frame();
+        Assert.False(Shown(Pause + "Btn_Voice/VoiceClose"));
+        Assert.True(Shown(Pause + "Btn_Music/MusicClose"));
+        Tap(Pause + "Btn_Music");
+        Assert.True(Sound.Instance.audioSourceMusic.isPlaying);
     }
 
     [Fact]

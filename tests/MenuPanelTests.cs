@@ -66,6 +66,12 @@ public class MenuPanelTests : EngineTest
         Assert.Equal("40", Label(Top + "JinBi/Txt_Jinbi"));
         Assert.Equal("2", Label(TaskBadge + "/Txt_TaskNums"));
         Assert.Equal(new[] { "已获得奖励" }, Host.Toasts);
+        // The reward window lists the task's rewards and closes itself after two seconds.
+        Assert.True(UIInfoWindow.Instance.go_Menu.activeSelf);
+        UITaskRewardItem[] rewards = Find("Canvas/UIInfoWindow/Menu/Scroll/Content").GetComponentsInChildren<UITaskRewardItem>();
+        Assert.Equal(new[] { "X3", "X10" }, rewards.Select(r => r.txt_Count.text));
+        Host.Frames(101);
+        Assert.False(UIInfoWindow.Instance.go_Menu.activeSelf);
     }
 
     [Fact]
@@ -301,6 +307,7 @@ public class MenuPanelTests : EngineTest
         Click("Canvas/Main/Center/Btn_Levels");
         Host.Frame();
         GameObject view = Find(Pages);
+        Assert.Equal("1/3", Label(Pages + "/Txt_Page"));
 
         Host.Drag(view, new Vector3(600, 640, 0), new Vector3(100, 640, 0));
         Assert.Equal("2/3", Label(Pages + "/Txt_Page"));

@@ -172,16 +172,19 @@ public class MenuTests : EngineTest
         Assert.Equal("30", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
         Assert.False(Physicalpower.Instance.go_Menu.activeSelf);
 
-        // Away 4.5 minutes with 10 seconds left on the saved countdown: one heart for the four
-        // minutes and one for the 30 seconds over the countdown.
-        Saved(hearts: 20, minutesAway: 4.5, residueMins: 0, residueSecs: 10);
+        // Away 5 minutes with 30 seconds left on the saved countdown: one heart for the four
+        // minutes and one for the 30 seconds over the countdown, whose next heart then has 240 s
+        // less those 30 s to go.
+        Saved(hearts: 20, minutesAway: 5, residueMins: 0, residueSecs: 30);
         StartAgain();
         Assert.Equal("22", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
+        Assert.Matches("^03:(2[5-9]|30)$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
 
         // Back at once with one minute and five seconds left: the countdown runs out within 4 s.
         Saved(hearts: 20, minutesAway: 0, residueMins: 1, residueSecs: 5);
         StartAgain();
         Assert.Equal("20", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
+        Assert.Matches("^01:0[0-5]$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
         Host.Frames(200);
         Assert.Equal("21", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
         Assert.StartsWith("03:5", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
