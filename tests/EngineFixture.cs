@@ -47,6 +47,12 @@ public abstract class EngineTest : IDisposable
         Assert.True(Host.FramesUntil(MenuLoaded, 1000), "the menu did not load");
     }
 
+    /// <summary>A level's prop bar: bomb, add steps, change.</summary>
+    protected static UIPropItem[] PropRow()
+    {
+        return GameObject.Find("Canvas/UIProp/Menu/Props").GetComponentsInChildren<UIPropItem>();
+    }
+
     protected static bool MenuLoaded()
     {
         return SceneManager.GetActiveScene().name == "Main" && UILoadingOneScene.Instance != null

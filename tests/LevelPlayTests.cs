@@ -87,11 +87,6 @@ public class LevelPlayTests : EngineTest
         return GameObject.Find(path).GetComponent<Text>().text;
     }
 
-    static UIPropItem[] PropRow()
-    {
-        return GameObject.Find("Canvas/UIProp/Menu/Props").GetComponentsInChildren<UIPropItem>();
-    }
-
     static int Owned(Prop.PropTypes type)
     {
         return PersonSystem.LoadOneProps(type).PropNums;

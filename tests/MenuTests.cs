@@ -277,7 +277,7 @@ public class MenuTests : EngineTest
         Host.Frame();
         Assert.Equal(50, PersonSystem.LoadMoney(0));
         Assert.Equal(25, Physicalpower.heartnum);
-        UIPropItem[] bar = GameObject.Find("Canvas/UIProp/Menu/Props").GetComponentsInChildren<UIPropItem>();
+        UIPropItem[] bar = PropRow();
         Assert.Equal("1", bar[(int)Prop.PropTypes.CHANGE].txt_PropNums.text);
         Assert.True(bar[(int)Prop.PropTypes.BOOM].go_Buy.activeSelf);
 
