@@ -206,7 +206,7 @@ public class Ball : MonoBehaviour
                 Bow.Instance.IniLaunchBallFruitType = this.GetComponent<Ball>().fruit_type.ToString();
                 Debug.Log("击中" + this.GetComponent<Ball>().fruit_type.ToString());
                 nextimage.Instance.Trigger = false;
-                if (GameObject.FindGameObjectWithTag("LaunchBall").GetComponent<Ball>().fruit_type != Ball.FRUIT_TYPE.BOOM || GameObject.FindGameObjectWithTag("LaunchBall").GetComponent<Ball>().fruit_type != Ball.FRUIT_TYPE.CHANGE)
+                if (GameObject.FindGameObjectWithTag("LaunchBall").GetComponent<Ball>().fruit_type != Ball.FRUIT_TYPE.BOOM && GameObject.FindGameObjectWithTag("LaunchBall").GetComponent<Ball>().fruit_type != Ball.FRUIT_TYPE.CHANGE)
                 {
                     UIProp.Instance.operationManager.go_Mask.SetActive(false);
                 }

@@ -35,8 +35,8 @@ public class GuideControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Setting true subscribes the step handler again and restarts at GUIDE01; both branches start
-    /// the button animation.
+    /// Setting true subscribes the step handler and restarts at GUIDE01, false unsubscribes it;
+    /// both branches start the button animation.
     /// </summary>
     public bool ShowGuide
     {
@@ -49,13 +49,13 @@ public class GuideControl : MonoBehaviour {
             showGuide = value;
             if (showGuide)
             {
-                // Each true assignment adds another subscription, so the handler can run several
-                // times per change.
+                // The handler is subscribed once, however often this is set.
                 StartGuideStateListener();
                 PlayAniHideButton();
             }
             else
             {
+                OnGuideStateChanged -= GuideControl_OnGuideStateChanged;
                 PlayAniHideButton(); 
             }
         }
@@ -101,6 +101,7 @@ public class GuideControl : MonoBehaviour {
     /// </summary>
     private void StartGuideStateListener()
     {
+        OnGuideStateChanged -= GuideControl_OnGuideStateChanged;
         OnGuideStateChanged += GuideControl_OnGuideStateChanged;
         GuideState = Tags.GuideState.GUIDE01;
 

@@ -83,7 +83,7 @@ public class LaunchBallAnim : MonoBehaviour
                 // in this Update.
                 Destroy(gameObject);
 
-                if (GameManager.Instance.Score == GameManager.Instance.ScoreTwo)
+                if (GameManager.Instance.Score == GameManager.Instance.ScoreTwo && UIPassWindowInfo.Instance.go_Menu.activeSelf == false)
                 {
                     Level s = new Level();
                     s.Name = levelname;
@@ -91,8 +91,8 @@ public class LaunchBallAnim : MonoBehaviour
 
                     UIPassWindowInfo.Instance.Show(s);
 
-                    // Levelnum is also raised in the pass branch above; both paths can fire for
-                    // the same level.
+                    // As in the pass branch above, the menu check lets only the first of the two
+                    // paths, and only one ball, show the window and raise Levelnum.
                     PlayerPrefs.SetInt("Levelnum", PlayerPrefs.GetInt("Levelnum") + 1);
 
                 }

@@ -1033,10 +1033,10 @@ public class MapControl : MonoBehaviour
                 {
                     int m = (j + 1) % 6;
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
-                    for (int x = 1; x < i; x++)
+                    for (int x = 1; x * 2 < i; x++)
                     {
                         // Edge balls step twice the usual spacing, so only every other edge slot
-                        // from the corner is used.
+                        // from the corner is used, short of the next corner.
                         var addpos = diradd * Ball.DIAMETER * 1.15f *x*2 + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }

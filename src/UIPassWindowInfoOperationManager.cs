@@ -102,7 +102,7 @@ public class UIPassWindowInfoOperationManager : MonoBehaviour {
                         BlackStarThree.SetActive(true);
                     }
 
-                    if (getStar1.normalizedTime >= 1 && data.StarNum > 2 && getStar0.IsName("Star"))
+                    if (getStar1.normalizedTime >= 1 && data.StarNum > 2 && getStar1.IsName("Star"))
                     {
                         Goes_GetStars[2].SetActive(true);
                     }

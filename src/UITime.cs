@@ -71,10 +71,10 @@ public class UITime : MonoBehaviour
             {
                 txt_Time.text = remainMins.ToString("f0") + ":" + remainSecs.ToString("f0");//保留零位小数也就是将1.0更改为1
                 remainSecs -= Time.deltaTime;
-                // When the seconds run out and minutes remain, wrap to 59 and take one minute.
+                // When the seconds run out and minutes remain, take one minute as 60 seconds.
                 if (remainSecs <= 0 && remainMins > 0)
                 {
-                    remainSecs = 59;
+                    remainSecs += 60;
                     remainMins--;
                 }
             }

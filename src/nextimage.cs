@@ -131,9 +131,9 @@ public class nextimage : MonoBehaviour
             // and 2.
             if (GameSteps <= 3)
             {
-                for (int i = 0; i < GameSteps - 1; i++)
+                for (int i = 4 - GameSteps; i < 3; i++)
                 {
-                    launchballs[i] = Instantiate(LAUNCHBALL, go_NextBalls[3 - GameSteps + i + 1].position, Quaternion.identity);
+                    launchballs[i] = Instantiate(LAUNCHBALL, go_NextBalls[i].position, Quaternion.identity);
                     launchballs[i].GetComponent<Ball>().setFruit();
                     launchballs[i].tag = "next";
                     launchballs[i].transform.GetComponent<CircleCollider2D>().enabled = false;
@@ -142,9 +142,9 @@ public class nextimage : MonoBehaviour
 
                 // The ball nearest the launcher is rescaled from the prefab to 90% so it reads as
                 // the next shot, and its fruit type is what the Bow reports as ready.
-                launchballs[GameSteps - 2].transform.localScale = new Vector3(LAUNCHBALL.transform.localScale.x * 0.9f, LAUNCHBALL.transform.localScale.y * 0.9f, 0);
+                launchballs[2].transform.localScale = new Vector3(LAUNCHBALL.transform.localScale.x * 0.9f, LAUNCHBALL.transform.localScale.y * 0.9f, 0);
                 GameObject.Find("Launch").GetComponent<Bow>().ReadyLaunchBall =
-                    launchballs[GameSteps - 2].GetComponent<Ball>().fruit_type.ToString();
+                    launchballs[2].GetComponent<Ball>().fruit_type.ToString();
 
                 // Level 1 forces the launcher ball to fruit 3.
                 if (PlayerPrefs.GetInt("Levelnum") == 1)
@@ -218,7 +218,7 @@ public class nextimage : MonoBehaviour
                     for (int i = 0; i < 3; i++)
                     {
                         Debug.Log(launchballs.Length + " " + launchballs[0].activeSelf);
-                        launchballs[i].SetActive(true);
+                        Destroy(launchballs[i]);
                         launchballs[i] = Instantiate(LAUNCHBALL, go_NextBalls[i].position, Quaternion.identity);
 						launchballs[i].GetComponent<Ball>().setFruit();
                         launchballs[i].tag = "next";

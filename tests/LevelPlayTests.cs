@@ -490,6 +490,22 @@ public class LevelPlayTests : EngineTest
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("next").Length);
     }
 
+    [Fact]
+    public void ALevelOfThreeStepsQueuesTwoPreviewsBesideTheLauncherAndShootsThemInTurn()
+    {
+        GlobalSystem.LoadXmlDoc();
+        string data = Path.Combine(Host.PersistentDataPath, "Properties.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("starScore=\"600,3100,3600\" steps=\"25\"", "starScore=\"600,3100,3600\" steps=\"3\""));
+        Play(1);
+        Assert.Null(nextimage.Instance.launchballs[0]);
+        Ball.FRUIT_TYPE next = nextimage.Instance.launchballs[2].GetComponent<Ball>().fruit_type;
+        Shoot(ScreenPoint(Lowest()));
+        Assert.True(Host.FramesUntil(Ready, 300));
+        Assert.Equal("2", TextOf("Canvas/Top/Txt_Steps"));
+        Assert.Equal(next, LaunchBall().GetComponent<Ball>().fruit_type);
+        Assert.NotNull(nextimage.Instance.launchballs[2]);
+    }
+
     // ---- 4. the pass ----
 
     [Fact]
@@ -509,6 +525,7 @@ public class LevelPlayTests : EngineTest
         Assert.Equal("2491", TextOf("Canvas/UIPassWindowInfo/Menu/Txt_YinBi"));   // 1000 × 8968 / 3600
         Host.Frames(200);
         Assert.All(UIPassWindowInfo.Instance.operationManager.Goes_GetStars, s => Assert.True(s.activeSelf));
+        Assert.Equal(2, PlayerPrefs.GetInt("Levelnum"));   // raised once, however many balls flew back
         Assert.Equal(silver + 2491, PersonSystem.LoadMoney(0));
         List<Level> levels = PersonSystem.LoadLevels();
         Assert.Equal(3, levels[0].StarNum);
