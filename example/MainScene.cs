@@ -350,6 +350,7 @@ public static partial class Scenes
         Host.AddPrefab(LevelPagePrefab, () =>
         {
             Transform page = Ui("LevelPage", null);
+            ((RectTransform)page).sizeDelta = new Vector2(100, 100);   // LevelsControl spaces a page's levels by its size
             Ui("Panel", page);
             return page.gameObject;
         });

@@ -23,12 +23,12 @@ public class CameraControl : MonoBehaviour
         Physicalpower.TimeSeconds -= Time.deltaTime;
         if (Physicalpower.TimeSeconds <= 0)
         {
-            // The seconds counter restarts at 59, so each minute tick takes about one minute.
-            Physicalpower.TimeSeconds = 59;
+            // Each minute tick takes 60 seconds, as in the menu's clock.
+            Physicalpower.TimeSeconds += 60;
             Physicalpower.TimeMinute--;
-            // Starting at 3, a heart is added every three minute ticks, and the count is saved on
-            // every tick.
-            if (Physicalpower.TimeMinute <= 0)
+            // A heart is added when minute 0 runs out, four minutes from 3:60, and the count is
+            // saved on every tick.
+            if (Physicalpower.TimeMinute < 0)
             {
                 Physicalpower.heartnum++;
                 Physicalpower.TimeMinute = 3;

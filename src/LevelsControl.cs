@@ -103,7 +103,7 @@ public class LevelsControl : MonoBehaviour
 
                 //排列 一行5个
                 go.transform.SetParent(curPageObj.transform.Find("Panel").transform);
-                go.transform.localPosition = curPageObj.transform.position + new Vector3(pageIndex % 5 * curPageObj.gameObject.GetComponent<RectTransform>().rect.width * 1.1f - curPageObj.gameObject.GetComponent<RectTransform>().rect.width * 2.2f, pageIndex / 5 * curPageObj.gameObject.GetComponent<RectTransform>().rect.height * -1.1f + Screen.height * 0.15f, 0);
+                go.transform.localPosition = curPageObj.transform.position + new Vector3(levelI % 12 % 5 * curPageObj.gameObject.GetComponent<RectTransform>().rect.width * 1.1f - curPageObj.gameObject.GetComponent<RectTransform>().rect.width * 2.2f, levelI % 12 / 5 * curPageObj.gameObject.GetComponent<RectTransform>().rect.height * -1.1f + Screen.height * 0.15f, 0);
                 go.transform.localScale = new Vector3(1f, 1f, 1f);
                 // ListLevels collects levels from all pages. ScrollPage fires its page-turn
                 // triggers on this list.

@@ -39,12 +39,12 @@ public class PayEvent : MonoBehaviour
             {
                 Debug.Log("银币余额不足，选择是否使用金币代为支付");
                 // When silver is short the same prop is switched to gold at one hundredth of the
-                // price, rounded to whole coins. For example, 250 silver becomes 2.5, which shows
-                // as "2" or "3" depending on the rounding. The panel stays open, so the next click
-                // pays in gold.
-                ShowUseJinbiInstead.text = "您的银币余额不足，是否选择花费：" + float.Parse((prop.Price / 100f).ToString("f0")) + "金币购买？";
+                // price, rounded to whole coins and at least one. For example, 250 silver becomes
+                // 2.5, which shows as "2" or "3" depending on the rounding. The panel stays open,
+                // so the next click pays in gold.
+                ShowUseJinbiInstead.text = "您的银币余额不足，是否选择花费：" + System.Math.Max(1f, float.Parse((prop.Price / 100f).ToString("f0"))) + "金币购买？";
                 prop.Money = 1;
-                prop.Price = float.Parse((prop.Price / 100f).ToString("f0"));
+                prop.Price = System.Math.Max(1f, float.Parse((prop.Price / 100f).ToString("f0")));
             }
         }
         else if(prop.Money == 1)

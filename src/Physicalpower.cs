@@ -86,6 +86,7 @@ public class Physicalpower : MonoBehaviour
         if (!BallControl.isMinus && !isOnAdd)   // 未被扣除心数
         {
             heartnum += 5;
+            isFull = false;   // Update clamps it to 30
             PlayerPrefs.SetInt("tili", heartnum);
             BallControl.isMinus = true;
             isOnAdd = true;
@@ -249,13 +250,13 @@ public class Physicalpower : MonoBehaviour
         {
             heartT.text = heartnum.ToString();
             TimeSeconds -= Time.deltaTime;
-            // One "minute" reset is 59 seconds, and a heart is added when the minutes reach 0 and
-            // then start again from 3.
+            // Each minute is 60 seconds, and a heart is added when minute 0 runs out (3:60, 240
+            // seconds, as after time away); the minutes then start again from 3.
             if (TimeSeconds <= 0)
             {
-                TimeSeconds = 59f;
+                TimeSeconds += 60f;
                 TimeMinute--;
-                if (TimeMinute <= 0)
+                if (TimeMinute < 0)
                 {
                     heartnum++;
                     TimeMinute = 3;

@@ -214,8 +214,9 @@ public class ScrollPage : MonoBehaviour, IBeginDragHandler, IEndDragHandler
         }
 
 
-        // Runs the release logic without a drag. The direction then comes from the current mouse
-        // position against the last press position.
+        // Runs the release logic without a drag: the press is taken at the current mouse position,
+        // so no page is turned.
+        mousedownPositon = Input.mousePosition;
         OnEndDrag(null);
     }
     

@@ -35,7 +35,8 @@ public class UIAddPowersPanItem : MonoBehaviour {
 
             txt_Num.text = PersonData.PropNums+"";
             // At full energy (30) the use button stays visible but its Button component is
-            // disabled, so clicks do nothing.
+            // disabled, so clicks do nothing; below it, a reused row's button works again.
+            go_btn_use.GetComponent<Button>().enabled = true;
             if (Physicalpower.heartnum >= 30)
             {
                 go_btn_use.GetComponent<Button>().enabled = false;

@@ -16,6 +16,8 @@ public class UIAimItem : MonoBehaviour {
         if (_data.aimNums > 0)
         {
             txt_Nums.text = _data.aimNums +"";
+            go_Nums.SetActive(true);
+            go_Complete.SetActive(false);
                 
         }
         else

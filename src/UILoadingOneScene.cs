@@ -52,8 +52,8 @@ public class UILoadingOneScene : MonoBehaviour
             #region 加载动画逻辑
             string showAni = string.Empty;
             timer += Time.deltaTime;
-            // The dots cycle through 1, 2 and 3 over 0.6 seconds, and the timer resets on the
-            // third.
+            // The dots cycle through 1, 2 and 3, and the timer resets on the third (after 0.4
+            // seconds, however long the frame).
             if (timer <= 0.2f)
             {
                 showAni = Anima.Substring(0, 1);
@@ -62,7 +62,7 @@ public class UILoadingOneScene : MonoBehaviour
             {
                 showAni = Anima.Substring(0, 2);
             }
-            else if (timer <= 0.6f)
+            else
             {
                 showAni = Anima.Substring(0, 3);
                 timer = 0f;

@@ -33,13 +33,19 @@ public class UINextLevelWindowInfoOperationManager : MonoBehaviour {
         // breaks it.
         btn_StartBtn.GetComponent<StartLevelEvent>().go_Props_path = "Canvas/UINextLevelWindowInfo/GameObject/Menu/Props";
         List<Aim> aimList = GlobalSystem.LoadAimInfo(int.Parse(data.Name));
+        // The icons of an earlier showing go first, so only this level's aims are shown.
+        for (int i = 0; i < Parent.transform.childCount; i++)
+        {
+            if (Parent.transform.GetChild(i).name == "TargetImPrefabs")
+                Destroy(Parent.transform.GetChild(i).gameObject);
+        }
         for (int i = 0; i < aimList.Count; i++)
         {
             print(aimList[i].aimType);
             print(aimList[i].aimScore);
             print(aimList[i].aimNums);
 
-            // Icons are appended under Parent each time; earlier ones are not removed here.
+            // Icons are appended under Parent; earlier ones were removed above.
             GameObject go = Instantiate(TargetPrefab);
             go.name = "TargetImPrefabs";
             switch (aimList[i].aimType)

@@ -29,8 +29,8 @@ public class UITasksPan : MonoBehaviour
 		}
 
 		// Height is n cells plus n-1 gaps. For example, 4 tasks with cell 200 and spacing 10 give
-		// 830. With 0 tasks it comes out as minus one spacing.
-		content.sizeDelta = new Vector2(content.sizeDelta.x, gridLayoutGroup.cellSize.y * datas.Count + gridLayoutGroup.spacing.y*(datas.Count-1));
+		// 830. With 0 tasks it is 0.
+		content.sizeDelta = new Vector2(content.sizeDelta.x, gridLayoutGroup.cellSize.y * datas.Count + gridLayoutGroup.spacing.y*System.Math.Max(datas.Count-1, 0));
 	}
 
 }

@@ -540,6 +540,10 @@ public class LevelPlayTests : EngineTest
         Transform target = GameObject.Find("Canvas/UINextLevelWindowInfo/GameObject/Menu/Targets").transform.GetChild(0);
         Assert.Equal("PINK", target.GetComponent<Image>().sprite.name);
         Assert.Equal("6", target.Find("Image/Text").GetComponent<Text>().text);
+        Host.Click(GameObject.Find("Canvas/UINextLevelWindowInfo/GameObject/Menu/Btn_Close"));
+        Host.Click(GameObject.Find("Canvas/UIPassWindowInfo/Menu/Btn_NextLevel"));
+        Host.Frame();
+        Assert.Equal(1, GameObject.Find("Canvas/UINextLevelWindowInfo/GameObject/Menu/Targets").transform.childCount);
         int hearts = Physicalpower.heartnum;
         Host.Click(GameObject.Find("Canvas/UINextLevelWindowInfo/GameObject/Menu/StartBtn"));
         Assert.True(Host.FramesUntil(() => SceneManager.GetActiveScene().name == "level2", 100));
@@ -600,7 +604,12 @@ public class LevelPlayTests : EngineTest
         game.GameSteps = 10;
         UIAim.Instance.operationManager.Reduce_Aim_Balls(Ball.FRUIT_TYPE.ORANGE, 7);
         Assert.Equal(0, UIAim.Instance.datamanager.GetData()[0].aimNums);
-        Assert.True(GameObject.Find("Canvas/UIAim/Aims").GetComponentInChildren<UIAimItem>().go_Complete.activeSelf);
+        UIAimItem row = GameObject.Find("Canvas/UIAim/Aims").GetComponentInChildren<UIAimItem>();
+        Assert.True(row.go_Complete.activeSelf);
+        UIAim.Instance.show(GlobalSystem.LoadAimInfo(1));   // the panel filled anew: its row shows the count again
+        Assert.True(row.go_Nums.activeSelf && !row.go_Complete.activeSelf);
+        Assert.Equal("6", row.txt_Nums.text);
+        UIAim.Instance.operationManager.Reduce_Aim_Balls(Ball.FRUIT_TYPE.ORANGE, 7);
         game.Score = 599;                 // short of one star
         game.Is_Game_End(true, false);
         game.Score = 600;
@@ -673,13 +682,19 @@ public class LevelPlayTests : EngineTest
         }, 200));
         Assert.InRange(leftmost, left, left + Ball.DIAMETER);
 
-        // The heart clock: a second a second; at the end of its third minute a heart, kept for the menu.
+        // The heart clock: a second a second, minutes of 60 s; when minute 0 runs out (four minutes
+        // from 3:60) a heart, kept for the menu.
         float seconds = Physicalpower.TimeSeconds;
         Host.Frames(50);
         Assert.Equal(seconds - 1f, Physicalpower.TimeSeconds, 2);
         Physicalpower.TimeMinute = 1;
-        Physicalpower.TimeSeconds = 0.5f;   // the clock's last half second
+        Physicalpower.TimeSeconds = 0.5f;
         int hearts = Physicalpower.heartnum;
+        Host.Frames(30);
+        Assert.Equal(hearts, Physicalpower.heartnum);
+        Assert.Equal(0, Physicalpower.TimeMinute);
+        Assert.InRange(Physicalpower.TimeSeconds, 59.8f, 60f);
+        Physicalpower.TimeSeconds = 0.5f;   // the clock's last half second
         Host.Frames(30);
         Assert.Equal(hearts + 1, Physicalpower.heartnum);
         Assert.Equal(3, Physicalpower.TimeMinute);

@@ -172,6 +172,11 @@ public class MenuPanelTests : EngineTest
         Assert.False(salad.Find("Btn_Use").GetComponent<Button>().enabled);
         Tap(salad, "Btn_Use");
         Assert.Equal(1, PersonSystem.LoadOneProps(Prop.PropTypes.XXPOWER).PropNums);
+        // Five hearts spent: the panel opened again takes the tap.
+        Physicalpower.heartnum = 25;
+        Click(Top + "Power/Btn_AddPower");
+        Tap(salad, "Btn_Use");
+        Assert.Equal(0, PersonSystem.LoadOneProps(Prop.PropTypes.XXPOWER).PropNums);
 
         Assert.Equal("2000.00", Label(Row(FoodList, 2), "Btn_Buy/Txt_Price"));
         Tap(Row(FoodList, 2), "Btn_Buy");
@@ -303,11 +308,13 @@ public class MenuPanelTests : EngineTest
     [Fact]
     public void DraggingThePickerTurnsThePageAndFlashesTheLevels()
     {
+        Host.Pointer(new Vector3(600, 640, 0));   // where the player last touched: no drag when the pages are built
         StartGame();
         Click("Canvas/Main/Center/Btn_Levels");
         Host.Frame();
         GameObject view = Find(Pages);
         Assert.Equal("1/3", Label(Pages + "/Txt_Page"));
+        Assert.Equal(12, LevelsControl.Instance.ListLevels.Take(12).Select(l => l.transform.localPosition).Distinct().Count());
 
         Host.Drag(view, new Vector3(600, 640, 0), new Vector3(100, 640, 0));
         Assert.Equal("2/3", Label(Pages + "/Txt_Page"));

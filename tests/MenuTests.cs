@@ -180,14 +180,19 @@ public class MenuTests : EngineTest
         Assert.Equal("22", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
         Assert.Matches("^03:(2[5-9]|30)$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
 
-        // Back at once with one minute and five seconds left: the countdown runs out within 4 s.
+        // Back at once with one minute and five seconds left: within 4 s minute 0 starts, of 60 s,
+        // and a heart comes when it runs out.
         Saved(hearts: 20, minutesAway: 0, residueMins: 1, residueSecs: 5);
         StartAgain();
         Assert.Equal("20", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
         Assert.Matches("^01:0[0-5]$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
         Host.Frames(200);
+        Assert.Equal("20", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
+        Assert.Matches("^00:(5[5-9]|60)$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
+        Physicalpower.TimeSeconds = 0.5f;
+        Host.Frames(30);
         Assert.Equal("21", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
-        Assert.StartsWith("03:5", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
+        Assert.StartsWith("03:", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
     }
 
     // ---- 4. level start ----
@@ -451,6 +456,16 @@ public class MenuTests : EngineTest
         Assert.Equal("金币不足", Host.Toasts.Last());
         Assert.Equal(1, PersonSystem.LoadMoney(1));
         Assert.Equal(2, Owned(Prop.PropTypes.CHANGE));
+
+        // A good of 30 silver, with 10: still a gold coin, not free.
+        string data = Path.Combine(Host.PersistentDataPath, "Properties.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace("name=\"鲜果汁\" num=\"1\" price=\"500\" money=\"0\" />", "name=\"鲜果汁\" num=\"1\" price=\"30\" money=\"0\" />"));
+        PersonSystem.SetMoney(0, -90);
+        Buy(Goods, "7");
+        Tap(Confirm + "/Btn_OK");
+        Assert.Equal("您的银币余额不足，是否选择花费：1金币购买？", TextOf(Confirm + "/Content"));
+        Tap(Confirm + "/Btn_OK");
+        Assert.Equal(0, PersonSystem.LoadMoney(1));
     }
 
     [Fact]
