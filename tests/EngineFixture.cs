@@ -32,6 +32,14 @@ public abstract class EngineTest : IDisposable
         PersonSystem.SetPower(new Power { Num = hearts, LastExit = DateTime.Now.AddMinutes(-minutesAway).ToString(), residueMins = residueMins, residueSecs = residueSecs });
     }
 
+    /// <summary>Changes the game data in the copy that the game reads (its save folder).</summary>
+    protected static void ChangeGameData(string text, string replacement)
+    {
+        GlobalSystem.LoadXmlDoc();
+        string data = Path.Combine(Host.PersistentDataPath, "Properties.xml");
+        File.WriteAllText(data, File.ReadAllText(data).Replace(text, replacement));
+    }
+
     /// <summary>Starts the game from its first scene, as the player does, and waits until the
     /// menu has loaded (loading screen at 100, level buttons built).</summary>
     protected static void StartGame()

@@ -493,9 +493,7 @@ public class LevelPlayTests : EngineTest
     [Fact]
     public void ALevelOfThreeStepsQueuesTwoPreviewsBesideTheLauncherAndShootsThemInTurn()
     {
-        GlobalSystem.LoadXmlDoc();
-        string data = Path.Combine(Host.PersistentDataPath, "Properties.xml");
-        File.WriteAllText(data, File.ReadAllText(data).Replace("starScore=\"600,3100,3600\" steps=\"25\"", "starScore=\"600,3100,3600\" steps=\"3\""));
+        ChangeGameData("starScore=\"600,3100,3600\" steps=\"25\"", "starScore=\"600,3100,3600\" steps=\"3\"");
         Play(1);
         Assert.Null(nextimage.Instance.launchballs[0]);
         Ball.FRUIT_TYPE next = nextimage.Instance.launchballs[2].GetComponent<Ball>().fruit_type;

@@ -148,12 +148,9 @@ public class MenuPanelTests : EngineTest
     public void GoldFoodsNeedEnoughGoldRealMoneyFoodsOpenTheBuyWindowAndFullHeartsCannotEat()
     {
         // A store where the juice and the salad cost gold and the feast real money; no juice left.
-        GlobalSystem.LoadXmlDoc();
-        string store = Path.Combine(SaveFolder, "Properties.xml");
-        File.WriteAllText(store, File.ReadAllText(store)
-            .Replace("price=\"500\" money=\"0\" rmbprice=\"5\"", "price=\"40\" money=\"1\" rmbprice=\"5\"")
-            .Replace("price=\"900\" money=\"0\"", "price=\"20\" money=\"1\"")
-            .Replace("price=\"2000\" money=\"0\"", "price=\"2000\" money=\"2\""));
+        ChangeGameData("price=\"500\" money=\"0\" rmbprice=\"5\"", "price=\"40\" money=\"1\" rmbprice=\"5\"");
+        ChangeGameData("price=\"900\" money=\"0\"", "price=\"20\" money=\"1\"");
+        ChangeGameData("price=\"2000\" money=\"0\"", "price=\"2000\" money=\"2\"");
         PersonSystem.LoadXmlDoc();
         PersonSystem.UseProp(Prop.PropTypes.XPOWER);
         StartGame();

@@ -458,8 +458,7 @@ public class MenuTests : EngineTest
         Assert.Equal(2, Owned(Prop.PropTypes.CHANGE));
 
         // A good of 30 silver, with 10: still a gold coin, not free.
-        string data = Path.Combine(Host.PersistentDataPath, "Properties.xml");
-        File.WriteAllText(data, File.ReadAllText(data).Replace("name=\"鲜果汁\" num=\"1\" price=\"500\" money=\"0\" />", "name=\"鲜果汁\" num=\"1\" price=\"30\" money=\"0\" />"));
+        ChangeGameData("name=\"鲜果汁\" num=\"1\" price=\"500\" money=\"0\" />", "name=\"鲜果汁\" num=\"1\" price=\"30\" money=\"0\" />");
         PersonSystem.SetMoney(0, -90);
         Buy(Goods, "7");
         Tap(Confirm + "/Btn_OK");
