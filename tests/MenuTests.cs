@@ -192,7 +192,7 @@ public class MenuTests : EngineTest
         Physicalpower.TimeSeconds = 0.5f;
         Host.Frames(30);
         Assert.Equal("21", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
-        Assert.StartsWith("03:", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
+        Assert.Matches("^03:(59|60)$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));   // the next heart's four minutes, from 3:60
     }
 
     // ---- 4. level start ----
