@@ -38,8 +38,8 @@ public class AroundLaunchBalls : MonoBehaviour
 
     void Start()
     {
-        steps_Add_AroundLaunchBalls = 5;
-        nums_Add_AroundLaunchBalls = 5;
+        steps_Add_AroundLaunchBalls = Tags.STEPS_ADD_AROUNDLAUNCHBALLS;
+        nums_Add_AroundLaunchBalls = Tags.NUMS_ADD_AROUNDLAUNCHBALLS;
 
         // Arrays are sized from the five-ball count, which must not exceed the position slots.
         Pos_TempAroundLaunchBalls = new Transform[nums_Add_AroundLaunchBalls];
@@ -67,7 +67,7 @@ public class AroundLaunchBalls : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        steps_Add_AroundLaunchBalls = 5;
+        steps_Add_AroundLaunchBalls = Tags.STEPS_ADD_AROUNDLAUNCHBALLS;
 
         // Reallocating clears chosen positions; IniAroundLaunchBalls refills them before use.
         Pos_TempAroundLaunchBalls = new Transform[nums_Add_AroundLaunchBalls];

@@ -528,7 +528,7 @@ public class BallControl : MonoBehaviour {
 				// The tag is removed so that later FindGameObjectsWithTag("Balls") calls skip this
 				// ball during its one second before destruction.
 				Balls[i].tag = "Untagged";
-				Balls[i].GetComponent<SpriteRenderer>().sortingOrder = -8;
+				Balls[i].GetComponent<SpriteRenderer>().sortingOrder = Tags.SORTINT_IN_LAYER_FALLBALL;
 				Destroy(Balls[i].gameObject,1f);
 			}
 		}
@@ -563,7 +563,7 @@ public class BallControl : MonoBehaviour {
 			// Aim vector scaled by the pointer's pixel distance from the launcher. That distance
 			// is divided by the diagonal of the aiming area (half the screen width by 0.78 of its
 			// height) and multiplied by √2.
-			Vector3 direction = (Camera.main.ScreenToWorldPoint(Input.mousePosition) - Pos) * Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - Camera.main.WorldToScreenPoint(Pos).x,2) + Mathf.Pow(Input.mousePosition.y - Camera.main.WorldToScreenPoint(Pos).y,2))/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*0.78f,2)))*Mathf.Sqrt(2);
+			Vector3 direction = (Camera.main.ScreenToWorldPoint(Input.mousePosition) - Pos) * Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - Camera.main.WorldToScreenPoint(Pos).x,2) + Mathf.Pow(Input.mousePosition.y - Camera.main.WorldToScreenPoint(Pos).y,2))/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*Tags.TOUCHAREA_UP,2)))*Mathf.Sqrt(2);
 			GameObject.Find("Launch").GetComponent<LaunchControl>().DrawAimLine(Pos , Camera.main.ScreenToWorldPoint(Input.mousePosition) , LaunchBall.GetComponent<CircleCollider2D>().radius);
 			if(isdiff && Input.GetMouseButtonUp(0) && LaunchBall.tag == "LaunchBall")
 			{
@@ -588,11 +588,11 @@ public class BallControl : MonoBehaviour {
 	{
 		Touch touch = Input.touches[0];
 		// Touch aiming counts only in the lower 78% of the screen height.
-		if(touch.position.y <= Screen.height*0.78f && !isWork)
+		if(touch.position.y <= Screen.height*Tags.TOUCHAREA_UP && !isWork)
 		{
 			bool isdiff = LaunchBall.GetComponent<Ball>().isTrigger = true;
 			bool isdiff2 = LaunchBall.GetComponent<Ball>().isActive;
-			Vector3 direction = (Camera.main.ScreenToWorldPoint(touch.position) - Pos)* Mathf.Sqrt(Mathf.Pow(touch.position.x - Camera.main.WorldToScreenPoint(Pos).x,2)+Mathf.Pow(touch.position.y - Camera.main.WorldToScreenPoint(Pos).y,2))/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*0.78f,2)))*Mathf.Sqrt(2);
+			Vector3 direction = (Camera.main.ScreenToWorldPoint(touch.position) - Pos)* Mathf.Sqrt(Mathf.Pow(touch.position.x - Camera.main.WorldToScreenPoint(Pos).x,2)+Mathf.Pow(touch.position.y - Camera.main.WorldToScreenPoint(Pos).y,2))/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*Tags.TOUCHAREA_UP,2)))*Mathf.Sqrt(2);
 			GameObject.Find("Launch").GetComponent<LaunchControl>().DrawAimLine(Pos , Camera.main.ScreenToWorldPoint( touch.position) , LaunchBall.GetComponent<CircleCollider2D>().radius);
 			if(isdiff && touch.phase == TouchPhase.Ended && touch.phase != TouchPhase.Canceled && LaunchBall.tag == "LaunchBall")
 			{
@@ -637,7 +637,7 @@ public class BallControl : MonoBehaviour {
 	private void AddForce_Up(GameObject LaunchBall , Vector2 direction)
 	{
 		float sqrt = Mathf.Sqrt(Mathf.Pow(direction.x,2)+Mathf.Pow(direction.y,2));
-		float power = (sqrt)/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*0.78f,2)));
+		float power = (sqrt)/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*Tags.TOUCHAREA_UP,2)));
 		if(sqrt == 0)
 		{
 			LaunchBall.GetComponent<Rigidbody2D>().AddForce(new Vector2(0,1) * minPower * Time.deltaTime);

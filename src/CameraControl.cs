@@ -18,7 +18,7 @@ public class CameraControl : MonoBehaviour
     {
         GameObject go = GameObject.FindGameObjectWithTag("Center");
         // Pins the "Center" object every frame; orbiting balls steer toward it.
-        go.transform.position = new Vector3(0, 0.5f, 0);
+        go.transform.position = new Vector3(0, Tags.CENTER_POSITION_Y, 0);
 
         Physicalpower.TimeSeconds -= Time.deltaTime;
         if (Physicalpower.TimeSeconds <= 0)

@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour
             Debug.Log(Score);
             Debug.Log("过关");
             UICircleProgress.Instance.SetData(Score);
-            ScoreTwo = Score + GameSteps * 150;
+            ScoreTwo = Score + GameSteps * Tags.EVERY_GAMESTEPS_SCORE;
             StartCoroutine(ShowUIPass(0));
             UITime.Instance.start = false;
         }
@@ -182,7 +182,7 @@ public class GameManager : MonoBehaviour
     /// <returns></returns>
     public void CalFinalScore()
     {
-        Score = Score + 150;
+        Score = Score + Tags.EVERY_GAMESTEPS_SCORE;
         BallControl._instance.asd = Score;
     }
 

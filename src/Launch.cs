@@ -7,7 +7,7 @@ public class Launch : MonoBehaviour
     void Start()
     {
         // Placed in screen pixels: centred horizontally, 6% up from the bottom.
-        transform.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.06f, 0);
+        transform.position = new Vector3(Screen.width * Tags.SCREEN_WIDTH, Screen.height * Tags.SCREEN_HEIGHT, 0);
     }
 
     // Update is called once per frame

@@ -33,7 +33,7 @@ public class LaunchControl : MonoBehaviour
             // With no drag, a vertical line 2 units long is drawn upward.
             if (Pos == Pos_now)
             {
-                Vector3[] pos = { new Vector3(Pos_now.x, Pos_now.y + 2, 0), Pos_now };
+                Vector3[] pos = { new Vector3(Pos_now.x, Pos_now.y + Tags.AIMLINE_LENGTH, 0), Pos_now };
                 AimLine.SetPositions(pos);
             }
             else if (Pos.y < Pos_now.y)
@@ -42,7 +42,7 @@ public class LaunchControl : MonoBehaviour
                 // Pointer above the start: the line points from Pos toward the mouse, length 2.
                 // Example: Pos (0,0), mouse (3,4) ends at (1.2,1.6).
                 Vector3 newPos = (new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0)
-                                 - new Vector3(Pos.x, Pos.y, 0)).normalized * 2;//方向向量单位化
+                                 - new Vector3(Pos.x, Pos.y, 0)).normalized * Tags.AIMLINE_LENGTH;//方向向量单位化
 
                 Vector3[] pos = { newPos + new Vector3(Pos.x, Pos.y, 0), Pos };
                 AimLine.SetPositions(pos);
@@ -52,7 +52,7 @@ public class LaunchControl : MonoBehaviour
                 // Otherwise the line points opposite the drag. Example: Pos (0,0), Pos_now (0,-1)
                 // runs from (0,-1) to (0,1).
                 Vector3 newPos = Pos - Pos_now;//方向向量
-                Vector3 end = new Vector3(Pos_now.x, Pos_now.y, 0) + newPos.normalized * 2;//方向向量单位化
+                Vector3 end = new Vector3(Pos_now.x, Pos_now.y, 0) + newPos.normalized * Tags.AIMLINE_LENGTH;//方向向量单位化
                 Vector3[] pos = { Pos_now, end };
                 AimLine.SetPositions(pos);
             }

@@ -53,10 +53,10 @@ public class LevelsControl : MonoBehaviour
         Debug.Log(System.DateTime.Now);
 
         //钱显示的初始化   
-        JinBiNums = PersonSystem.LoadMoney(1);
+        JinBiNums = PersonSystem.LoadMoney(Tags.JINBI);
         MoneyJinBiNums.GetComponent<Text>().text = JinBiNums + string.Empty;
 
-        YinBiNums = PersonSystem.LoadMoney(0);
+        YinBiNums = PersonSystem.LoadMoney(Tags.YINBI);
         MoneyYinBiNums.GetComponent<Text>().text = YinBiNums + string.Empty;
     }
 

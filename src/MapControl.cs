@@ -51,13 +51,13 @@ public class MapControl : MonoBehaviour
         {
             // Endless mode. It uses the full default layout and has no target balls, because
             // create() leaves BallList empty and IniAimBall is not called.
-            case -99:
+            case Tags.LEVEL_GAME_ENDLESS:
                 Debug.Log("欢迎来到无尽模式");
                 create(4, center[0]); 
                 break;
             // Score-attack mode. It uses the same full default layout as endless mode and also has
             // no target balls.
-            case -98:
+            case Tags.LEVEL_GAME_ROBPOINT:
                 Debug.Log("欢迎来到抢分模式");
                 create(4, center[0]);
                 break;
@@ -237,8 +237,8 @@ public class MapControl : MonoBehaviour
                 // Sin gives x and cos gives y, so angle 0 points straight up and the corners go
                 // clockwise. For i = 2 and j = 1, the offset is (sin60*2.3*DIAMETER,
                 // cos60*2.3*DIAMETER), about (1.99, 1.15) diameters.
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(pos[j], i, tempAngle, 0, center.transform, j));
             }
             // Ring 1 has no room between corners. Its corners are one spacing step from their
@@ -257,7 +257,7 @@ public class MapControl : MonoBehaviour
                     // = i would land on the next corner and duplicate it.
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[y];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[y];
                         // Edge balls report the start corner's angle y*60 and their step x along
                         // the edge.
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, y * 60, x, center.transform, y));
@@ -279,8 +279,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(pos[j], i, tempAngle, 0, center.transform, j));
             }
             if (i > 1)
@@ -291,7 +291,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[y]);
                     for (int x = 2; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[y];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[y];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, y * 60, x, center.transform, y));
                     }
                 }
@@ -312,8 +312,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(pos[j], i, tempAngle, 0, center.transform, j));
             }
             // With length 4, only ring 4 passes this test.
@@ -325,7 +325,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[y]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[y];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[y];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, y * 60, 0, center.transform));
                     }
                 }
@@ -345,8 +345,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
         }
@@ -364,8 +364,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
             if (i > 3)
@@ -376,7 +376,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x += 2)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -396,8 +396,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
             // Always true for i >= 1. Ring 1 still adds nothing, because its inner loop is empty.
@@ -409,7 +409,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -432,8 +432,8 @@ public class MapControl : MonoBehaviour
                 if(j!=3)
                 {
                     float tempAngle = (60 * j);
-                    pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                            center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                    pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                            center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
                 }
             }
@@ -446,7 +446,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -466,8 +466,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
             if (i > 2&&i!=4)
@@ -478,7 +478,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -498,8 +498,8 @@ public class MapControl : MonoBehaviour
             for (int j = 1; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 // Ring 3 loses corner 3 and all of its edge balls, leaving a broken ring.
                 if(j==3)
                 {
@@ -523,7 +523,7 @@ public class MapControl : MonoBehaviour
                     {
                         if(i!=3)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         }
                     }
@@ -544,8 +544,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
             if (i > 1)
@@ -558,7 +558,7 @@ public class MapControl : MonoBehaviour
                     {
                         if(j!=3)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         }
                     }
@@ -578,8 +578,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 5; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
             if (i > 1)
@@ -593,7 +593,7 @@ public class MapControl : MonoBehaviour
                     {
                         if(j!=4)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         }
                     }
@@ -614,8 +614,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (j!=2&&j!=5)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -631,7 +631,7 @@ public class MapControl : MonoBehaviour
                     {
                         if(j!=3)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                         }
                     }
@@ -651,8 +651,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (j != 1 && j != 2)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -664,7 +664,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -683,8 +683,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (j != 1 && j != 5)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -696,7 +696,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -716,8 +716,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (j != 2 && j != 5)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -731,7 +731,7 @@ public class MapControl : MonoBehaviour
                     {
                         if (j != 3)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                         }
                     }
@@ -754,8 +754,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (j != 3&&j!=1&&j!=5)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -769,7 +769,7 @@ public class MapControl : MonoBehaviour
                     {
                         if (j != 4&&j!=2)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                         }
                     }
@@ -790,8 +790,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
 
                 if (j != 3&&j!=5&&j!=1)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
@@ -804,7 +804,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                     }
                 }
@@ -823,8 +823,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
 
                 if (j != 3 && j != 5 && j != 1)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
@@ -839,7 +839,7 @@ public class MapControl : MonoBehaviour
                     {
                         if (i != 3)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                         }
                     }
@@ -860,8 +860,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (i == 1)
                 {
                     if (j != 3 && j != 5 && j != 1)
@@ -880,7 +880,7 @@ public class MapControl : MonoBehaviour
                     {
                         if (i != 3)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                         }
                     }
@@ -900,8 +900,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 // The nested if has no braces. The inner if/else runs only for corners 0, 2 and 4.
                 if (j != 3 && j != 5 && j != 1)
                     if (j == 0)
@@ -922,7 +922,7 @@ public class MapControl : MonoBehaviour
                         // Edges starting at corners 1 and 4 are skipped.
                         if (j != 1&&j!=4)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                         }
                     }
@@ -942,8 +942,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
 
                 if (j != 4 && j != 2)
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
@@ -956,7 +956,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                     }
                 }
@@ -977,8 +977,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
 
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -996,12 +996,12 @@ public class MapControl : MonoBehaviour
                             {
                                 if (j != 3&&j!=2)
                                 {
-                                    var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                                    var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                                     BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                                 }
                             } else
                             {
-                                var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                                var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                                 BallList.Add(GetComponent<BallControl>().ini_start_ball(addpos, i, j * 60, 0, center.transform));
                             }
                         }   
@@ -1022,8 +1022,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
 
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -1037,7 +1037,7 @@ public class MapControl : MonoBehaviour
                     {
                         // Edge balls step twice the usual spacing, so only every other edge slot
                         // from the corner is used, short of the next corner.
-                        var addpos = diradd * Ball.DIAMETER * 1.15f *x*2 + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE *x*2 + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -1056,8 +1056,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
 
                 BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
             }
@@ -1071,7 +1071,7 @@ public class MapControl : MonoBehaviour
                     {
                         if(j!=3)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         }
                     }
@@ -1092,8 +1092,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (j == 2)
                 {
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
@@ -1112,7 +1112,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -1133,8 +1133,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (i!=3&&i!=5)
                 {
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
@@ -1153,11 +1153,11 @@ public class MapControl : MonoBehaviour
                         // gets a ball.
                         if( j != 0&&i==4&&j!=1)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         } else
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         }
                     }
@@ -1179,8 +1179,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (i != 3 && i != 5)
                 {
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
@@ -1194,7 +1194,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -1214,8 +1214,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if(i!=4)
                 {
                     BallList.Add(GetComponent<BallControl>().ini_start_ball(pos[j], i, j * 60, 0, center.transform));
@@ -1229,7 +1229,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[j]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                         BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                     }
                 }
@@ -1249,8 +1249,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (i != 4)
                 {
                     if (i == 1)
@@ -1275,7 +1275,7 @@ public class MapControl : MonoBehaviour
                         // j never reaches 7 in this loop, so every edge is filled.
                         if(j!=7)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         }
                     }
@@ -1296,8 +1296,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 if (i != 4)
                 {
                     if (i == 1)
@@ -1321,7 +1321,7 @@ public class MapControl : MonoBehaviour
                     {
                         if (j != 1&&j!=4)
                         {
-                            var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[j];
+                            var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[j];
                             BallList.Add(GetComponent<BallControl>().ini_start_ball_with_fruits(addpos, i, j * 60, x, center.transform, j));
                         }
                     }
@@ -1344,8 +1344,8 @@ public class MapControl : MonoBehaviour
             for (int j = 0; j < 6; j++)
             {
                 float tempAngle = (60 * j);
-                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f,
-                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * 1.15f, 0);
+                pos[j] = new Vector3(center.transform.position.x + Mathf.Sin((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE,
+                        center.transform.position.y + Mathf.Cos((tempAngle / 180f) * Mathf.PI) * i * Ball.DIAMETER * Tags.JIANGE, 0);
                 // Corner balls pass their angle as a float and step 0. Edge balls below pass their
                 // step x.
                 GetComponent<BallControl>().ini_start_ball(pos[j], i, tempAngle, 0, center.transform);
@@ -1358,7 +1358,7 @@ public class MapControl : MonoBehaviour
                     var diradd = Vector3.Normalize(pos[m] - pos[y]);
                     for (int x = 1; x < i; x++)
                     {
-                        var addpos = diradd * Ball.DIAMETER * 1.15f * x + pos[y];
+                        var addpos = diradd * Ball.DIAMETER * Tags.JIANGE * x + pos[y];
                         GetComponent<BallControl>().ini_start_ball(addpos, i, y * 60, x, center.transform);
                     }
                 }

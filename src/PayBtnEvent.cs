@@ -11,20 +11,20 @@ public class PayBtnEvent : MonoBehaviour
     {
         Debug.Log(this.GetComponent<Prop>().ID+this.GetComponent<Prop>().Name);
         
-        Prop NowProp = this.GetComponent<Prop>().Money == 2 ? this.GetComponent<Prop>() : GlobalSystem.LoadOneGlobalProps(this.GetComponent<Prop>().ID);
+        Prop NowProp = this.GetComponent<Prop>().Money == Tags.RMB ? this.GetComponent<Prop>() : GlobalSystem.LoadOneGlobalProps(this.GetComponent<Prop>().ID);
 
         string text_Confirm = "确认花费：" + NowProp.Price;
         // Money selects the currency: 0 silver, 1 gold, 2 real money. Real-money items skip the
         // confirm panel and open the buy window.
-        if (NowProp.Money == 0)
+        if (NowProp.Money == Tags.YINBI)
         {
            text_Confirm+="银币";
         }
-        else if( NowProp.Money ==1)
+        else if( NowProp.Money == Tags.JINBI)
         {
             text_Confirm+="金币";
         }
-        else if(NowProp.Money == 2)
+        else if(NowProp.Money == Tags.RMB)
         {
             text_Confirm+="元人民币";
         }
@@ -43,12 +43,12 @@ public class PayBtnEvent : MonoBehaviour
 
         text_Confirm+= NowProp.Name;
 
-        if(NowProp.Money != 2)
+        if(NowProp.Money != Tags.RMB)
         {
             GameObject.Find("Canvas/Main/Shopping/Menu/UIProps").transform.Find("Confirm/Content").GetComponent<Text>().text = text_Confirm;
             GameObject.Find("Canvas/Main/Shopping/Menu/UIProps").transform.Find("Confirm").GetComponent<PayEvent>().prop = NowProp;
             GameObject.Find("Canvas/Main/Shopping/Menu/UIProps").transform.Find("Confirm").gameObject.SetActive(true);
-        }else if(NowProp.Money == 2)
+        }else if(NowProp.Money == Tags.RMB)
         {
             UnityAndroidExchange.Instance.SetPayProp(NowProp.PropType, NowProp.PropNums, NowProp.ExtraNums);
             UIBuyWindowInfo.Instance.Show(NowProp,0);

@@ -20,14 +20,14 @@ public class PayEvent : MonoBehaviour
     public void OnClick()
     {   
         Debug.Log("pay");
-        if (prop.Money == 0)
+        if (prop.Money == Tags.YINBI)
         {
-            YinBi = PersonSystem.LoadMoney(0);
+            YinBi = PersonSystem.LoadMoney(Tags.YINBI);
             if (prop.Price <= YinBi)
             {
                 // The price is passed as a negative amount so SetMoney deducts it. The shown
                 // balance is computed from the value read before the deduction.
-                PersonSystem.SetMoney(0, -1*prop.Price);
+                PersonSystem.SetMoney(Tags.YINBI, -1*prop.Price);
                 PersonSystem.SetProps(prop.PropType, prop.PropNums);
                 Debug.Log("使用银币购买成功,稍后刷新UI");
                 DataCache.Instance.ShowText("购买获得" + prop.PropNums + prop.Name, true);
@@ -43,16 +43,16 @@ public class PayEvent : MonoBehaviour
                 // 2.5, which shows as "2" or "3" depending on the rounding. The panel stays open,
                 // so the next click pays in gold.
                 ShowUseJinbiInstead.text = "您的银币余额不足，是否选择花费：" + System.Math.Max(1f, float.Parse((prop.Price / 100f).ToString("f0"))) + "金币购买？";
-                prop.Money = 1;
+                prop.Money = Tags.JINBI;
                 prop.Price = System.Math.Max(1f, float.Parse((prop.Price / 100f).ToString("f0")));
             }
         }
-        else if(prop.Money == 1)
+        else if(prop.Money == Tags.JINBI)
         {
-            JinBi = PersonSystem.LoadMoney(1);
+            JinBi = PersonSystem.LoadMoney(Tags.JINBI);
             if (prop.Price <= JinBi)
             {
-                PersonSystem.SetMoney(1, -1*prop.Price);
+                PersonSystem.SetMoney(Tags.JINBI, -1*prop.Price);
                 PersonSystem.SetProps(prop.PropType, prop.PropNums);
                 Debug.Log("使用金币购买成功,稍后刷新UI");
 
@@ -71,7 +71,7 @@ public class PayEvent : MonoBehaviour
                 return;
             }
         }
-        else if(prop.Money == 2)
+        else if(prop.Money == Tags.RMB)
         {
             UIBuyWindowInfo.Instance.Show(prop, 0);
             return;

@@ -15,7 +15,7 @@ public class Physicalpower : MonoBehaviour
 
     private bool isFull = true;
 
-    public static int heartnum = 30;
+    public static int heartnum = Tags.PHYSICALPOWER_LIMIT;
 
     public static bool isOnAdd = true;
     /// <summary>
@@ -57,7 +57,7 @@ public class Physicalpower : MonoBehaviour
             if (power.LastExit == null || power.LastExit.Length <= 0)
             {
                 Debug.Log("首次登陆");
-                power.Num = 30;  // 判断是第一次登陆（从没退出过）
+                power.Num = Tags.PHYSICALPOWER_LIMIT;  // 判断是第一次登陆（从没退出过）
                 heartnum = power.Num;
                 HideTime();
             }
@@ -110,7 +110,7 @@ public class Physicalpower : MonoBehaviour
                 if (power.LastExit == string.Empty && power.LastExit.Length <= 0)
                 {
                     Debug.Log("首次登陆");
-                    power.Num = 30;  // 判断是第一次登陆（从没退出过）
+                    power.Num = Tags.PHYSICALPOWER_LIMIT;  // 判断是第一次登陆（从没退出过）
                     heartnum = power.Num;
                     HideTime();
                 }
@@ -183,10 +183,10 @@ public class Physicalpower : MonoBehaviour
         float num2 = power.residueSecs;
         Debug.Log(power.Num + "|" + power.LastExit + "|" + power.residueMins + "|" + power.residueSecs);
 
-        if (heartnum < 30)
+        if (heartnum < Tags.PHYSICALPOWER_LIMIT)
         {
             Debug.Log("shoiw");
-            canAddHeartNums = 30 - heartnum;
+            canAddHeartNums = Tags.PHYSICALPOWER_LIMIT - heartnum;
             isFull = false;
         }
         // 上次非满精力,
@@ -200,7 +200,7 @@ public class Physicalpower : MonoBehaviour
             {//过了这么久，心已经恢复到了30
                 Debug.Log("hide");
                 HideTime();
-                heartnum = 30;
+                heartnum = Tags.PHYSICALPOWER_LIMIT;
             }
             else if (olddate_timeStamp < canAddHeartNums * 4 * 60.0f)//没有到足
             {
@@ -235,11 +235,11 @@ public class Physicalpower : MonoBehaviour
     void Update()
     {
         // Reaching the cap stops the countdown, hides the timer and clamps any excess back to 30.
-        if (heartnum >= 30 && !isFull)
+        if (heartnum >= Tags.PHYSICALPOWER_LIMIT && !isFull)
         {
-            if (heartnum > 30)
+            if (heartnum > Tags.PHYSICALPOWER_LIMIT)
             {
-                heartnum = 30;
+                heartnum = Tags.PHYSICALPOWER_LIMIT;
             }
             Debug.Log("hide");
             isFull = true;

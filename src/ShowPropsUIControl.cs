@@ -36,7 +36,7 @@ public class ShowPropsUIControl : MonoBehaviour
 					propGameObject.transform.SetParent(itemGameObject.transform.Find("Props").transform,false);
 					propGameObject.GetComponent<Prop>().iniProp(Props[j],-1);
 					// Money 1 uses the gold icon. Any other value uses the silver icon.
-					if(Props[j].Money == 1)
+					if(Props[j].Money == Tags.JINBI)
 					{
 						Sprite Money = Sprite.Create(MoneyJinbi,new Rect(0, 0, MoneyJinbi.width, MoneyJinbi.height), new Vector2(0.5f,0.5f) );
 						propGameObject.transform.Find("Buy_Btn/BtnImage").GetComponent<UnityEngine.UI.Image>().sprite = Money;

@@ -13,7 +13,7 @@ public class StartLevelEvent : MonoBehaviour
     {
         // With less than 5 stamina, a level scene returns to Main with a command to reopen this
         // level's chooser, and Main opens the add-power window.
-        if (Physicalpower.heartnum - 5 < 0)
+        if (Physicalpower.heartnum - Tags.PHYSICALPOWER_NEED < 0)
         {
             Debug.Log("体力不足，无法开始游戏。。");
             if (Application.loadedLevelName != "Main")
@@ -28,7 +28,7 @@ public class StartLevelEvent : MonoBehaviour
            
             return;
         }
-        Physicalpower.heartnum -= 5;
+        Physicalpower.heartnum -= Tags.PHYSICALPOWER_NEED;
         PlayerPrefs.SetInt("tili", Physicalpower.heartnum);
         Debug.Log("准备进入关卡：" + level.Name);
         PlayerPrefs.SetInt("Levelnum", int.Parse(level.Name));
@@ -43,7 +43,7 @@ public class StartLevelEvent : MonoBehaviour
             DataCache.Instance.PropsWhenInLevel.Add(NowProp);
             if (NowProp != null && NowProp.isChoosed && NowProp.PropNums <= 0)
             {
-                PersonSystem.SetMoney(0, -NowProp.Price);
+                PersonSystem.SetMoney(Tags.YINBI, -NowProp.Price);
                 PersonSystem.SetProps(NowProp.PropType, 1);
             }
         }
@@ -55,7 +55,7 @@ public class StartLevelEvent : MonoBehaviour
             // After the sixth counted start the remove-ads window takes over: it counts down, then,
             // unless removal was paid for, shows the ad (whose close loads the level) and resets
             // the counter. The scene is not loaded here.
-            if (DataCache.Instance.GameNums > 5)
+            if (DataCache.Instance.GameNums > Tags.PLAYADS_PERCE_TIMES)
             {
                 UIRemoveAdsWindow.Instance.Show(level.Name);
                 return;

@@ -20,7 +20,7 @@ public class UIAddPowerOperationManager : MonoBehaviour {
         data = dataManager.GetData();
         PersonData = dataManager.GetPersonData();
         // Energy is shown against a cap of 30, for example "12/30".
-        Txt_Power.text = Physicalpower.heartnum +"/"+30;
+        Txt_Power.text = Physicalpower.heartnum +"/"+Tags.PHYSICALPOWER_LIMIT;
         uiAddPowersPan.SetData(data, PersonData);
     }
     public void Onclick_Continue()

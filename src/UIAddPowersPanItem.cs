@@ -37,7 +37,7 @@ public class UIAddPowersPanItem : MonoBehaviour {
             // At full energy (30) the use button stays visible but its Button component is
             // disabled, so clicks do nothing; below it, a reused row's button works again.
             go_btn_use.GetComponent<Button>().enabled = true;
-            if (Physicalpower.heartnum >= 30)
+            if (Physicalpower.heartnum >= Tags.PHYSICALPOWER_LIMIT)
             {
                 go_btn_use.GetComponent<Button>().enabled = false;
             }
@@ -52,17 +52,17 @@ public class UIAddPowersPanItem : MonoBehaviour {
             // and gets ".00" appended.
             switch (_data.Money)
             {
-                case 0:
+                case Tags.YINBI:
                     img_iconMoney.sprite = icons_Money[0];
                     txt_Price.text = data.Price+"";
-                    int _yb = PersonSystem.LoadMoney(0);
+                    int _yb = PersonSystem.LoadMoney(Tags.YINBI);
                     break;
-                case 1:
+                case Tags.JINBI:
                     img_iconMoney.sprite = icons_Money[1];
                     txt_Price.text = data.Price + "";
-                    int _jb = PersonSystem.LoadMoney(1);
+                    int _jb = PersonSystem.LoadMoney(Tags.JINBI);
                     break;
-                case 2:
+                case Tags.RMB:
                     img_iconMoney.sprite = icons_Money[2];
                     txt_Price.text = data.Price+".00";
                     break;
@@ -119,9 +119,9 @@ public class UIAddPowersPanItem : MonoBehaviour {
     /// </summary>
     public void Onclick_Use()
     {
-        if ((Physicalpower.heartnum+data.AddPower) >= 30)
+        if ((Physicalpower.heartnum+data.AddPower) >= Tags.PHYSICALPOWER_LIMIT)
         {
-            Physicalpower.heartnum = 30;
+            Physicalpower.heartnum = Tags.PHYSICALPOWER_LIMIT;
         }
         else
         {
@@ -152,13 +152,13 @@ public class UIAddPowersPanItem : MonoBehaviour {
     {
         switch (data.Money)
         {
-            case 0:
-                int _yb = PersonSystem.LoadMoney(0);
+            case Tags.YINBI:
+                int _yb = PersonSystem.LoadMoney(Tags.YINBI);
                 
                     if (data.Price <= _yb)
                     {
                         // The price is passed negated, so SetMoney subtracts it from the balance.
-                        PersonSystem.SetMoney(0, -1f * data.Price);
+                        PersonSystem.SetMoney(Tags.YINBI, -1f * data.Price);
                         PersonSystem.SetProps(data.PropType, data.PropNums);
                         Debug.Log("使用银币购买成功,稍后刷新UI");
                         DataCache.Instance.ShowText("购买" + data.Name + "成功", false);
@@ -176,12 +176,12 @@ public class UIAddPowersPanItem : MonoBehaviour {
                     }
 
                 break;
-            case 1:
-                int _jb = PersonSystem.LoadMoney(1);
+            case Tags.JINBI:
+                int _jb = PersonSystem.LoadMoney(Tags.JINBI);
                
                     if (data.Price <= _jb)
                     {
-                        PersonSystem.SetMoney(1, -1f * data.Price);
+                        PersonSystem.SetMoney(Tags.JINBI, -1f * data.Price);
                         PersonSystem.SetProps(data.PropType, data.PropNums);
                         Debug.Log("使用金币购买成功,稍后刷新UI");
                         DataCache.Instance.ShowText("购买" + data.Name + "成功", false);
@@ -196,7 +196,7 @@ public class UIAddPowersPanItem : MonoBehaviour {
                 break;
 
 
-            case 2:
+            case Tags.RMB:
                 UIBuyWindowInfo.Instance.Show(data);
 
                 break;

@@ -30,7 +30,7 @@ public class UIBuyWindowInfoOperationManager : MonoBehaviour {
         data = dataManager.GetData();
         // Money 2 with no AddPower uses Price and the seventh icon; every other prop shows
         // RMBPrice and a type icon.
-        if(data.Money == 2 && data.AddPower == 0)
+        if(data.Money == Tags.RMB && data.AddPower == 0)
         {
             txt_Content.text = "确定花费" + data.Price + "金币购买道具吗？";
             img_Prop.sprite = icons[6];
@@ -84,13 +84,13 @@ public class UIBuyWindowInfoOperationManager : MonoBehaviour {
     public void OnClick_PayTrPay()
     {
         // Sets Money to 1 before the check, so the change stays even when the purchase is refused.
-        data.Money = 1;
+        data.Money = Tags.JINBI;
         // Compares coin balance slot 1 against Price, not RMBPrice, whatever the confirmation text
         // showed.
-        if(PersonSystem.LoadMoney(1) >= data.Price)
+        if(PersonSystem.LoadMoney(Tags.JINBI) >= data.Price)
         {
             UIBuyWindowInfo.Instance.go_Menu.SetActive(false);
-            PersonSystem.SetMoney(1, -1 * data.Price);
+            PersonSystem.SetMoney(Tags.JINBI, -1 * data.Price);
             PersonSystem.SetProps(data.PropType, data.PropNums);
             // ADDSTEPS is spent at once: one is taken from stock, five steps are added and the aim
             // line is shown again.

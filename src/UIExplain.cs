@@ -95,16 +95,16 @@ public class UIExplain : MonoBehaviour  , IPointerExitHandler {
     /// </summary>
     public void OnClick_UseProps()
     {
-        if(Physicalpower.heartnum >= 30)
+        if(Physicalpower.heartnum >= Tags.PHYSICALPOWER_LIMIT)
         {
             Debug.Log("精力已满，无法使用");
         }
         else
         {
             Debug.Log(data.AddPower);
-            if ((Physicalpower.heartnum + data.AddPower) >= 30)
+            if ((Physicalpower.heartnum + data.AddPower) >= Tags.PHYSICALPOWER_LIMIT)
             {
-                Physicalpower.heartnum = 30;
+                Physicalpower.heartnum = Tags.PHYSICALPOWER_LIMIT;
             }
             else
             {

@@ -27,17 +27,17 @@ public class UIPassWindowInfoOperationManager : MonoBehaviour {
         txt_LevelScore.text = data.Score + "";
         // Reward is 1000 scaled by score over the three-star score, e.g. 450 of 600 gives 750; if
         // that score is 0, it is a flat 1000.
-        int YinBiNums = 1000;
+        int YinBiNums = Tags.LEVEL_REWARD_BASE_YINBI_NUMS;
         if(GameManager.Instance.Score_to_ThreeStar != 0)
         {
             float scorePercent = (float)data.Score / (float)GameManager.Instance.Score_to_ThreeStar;
             Debug.Log(scorePercent + "");
-            YinBiNums = (int)(1000f * scorePercent);
+            YinBiNums = (int)(Tags.LEVEL_REWARD_BASE_YINBI_NUMS * scorePercent);
         }
         txt_YinBiNums.text = YinBiNums + "";
         Debug.Log(data.Score + " " + YinBiNums + " " + GameManager.Instance.Score_to_ThreeStar);
         // Credits coin slot 0, separate from slot 1 that purchases are checked against.
-        PersonSystem.SetMoney(0, YinBiNums);
+        PersonSystem.SetMoney(Tags.YINBI, YinBiNums);
     }
 
     /// <summary>

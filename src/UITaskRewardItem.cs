@@ -43,9 +43,9 @@ public class UITaskRewardItem : MonoBehaviour
 		case 1:
 			switch(prop.Money)
 			{
-			case 1:
+			case Tags.JINBI:
 				return moneyIcons[0];
-			case 0:
+			case Tags.YINBI:
 				return moneyIcons[1];
 			default:
 				return moneyIcons[1];

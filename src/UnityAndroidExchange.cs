@@ -71,7 +71,7 @@ public class UnityAndroidExchange : MonoBehaviour
         {
             if (PayProp.Name == "金币")
             {
-                PersonSystem.SetMoney(1, PayProp.PropNums+
+                PersonSystem.SetMoney(JINBI, PayProp.PropNums+
                     PayProp.ExtraNums);
                 if (UIBuyWindowInfo.Instance != null && UIBuyWindowInfo.Instance.go_Menu.activeSelf)
                 {

@@ -81,9 +81,9 @@ public class YomobControl : MonoBehaviour
 			switch(yomobState)
 			{
 			case YomobState.GETJINBI:
-				PersonSystem.SetMoney(1, 50f);
+				PersonSystem.SetMoney(JINBI, GETJINBIPERCESHOWADS);
 				StartCoroutine(LevelsControl.Instance.IniPersonMess());
-				DataCache.Instance.ShowText("获得" + 50 + "个金币", true);
+				DataCache.Instance.ShowText("获得" + GETJINBIPERCESHOWADS + "个金币", true);
 				break;
 			
 			case YomobState.AFTERTIMES:

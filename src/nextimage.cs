@@ -131,7 +131,7 @@ public class nextimage : MonoBehaviour
             // and 2.
             if (GameSteps <= 3)
             {
-                for (int i = 4 - GameSteps; i < 3; i++)
+                for (int i = 4 - GameSteps; i < Tags.PREPARED_LAUNCHBALLS; i++)
                 {
                     launchballs[i] = Instantiate(LAUNCHBALL, go_NextBalls[i].position, Quaternion.identity);
                     launchballs[i].GetComponent<Ball>().setFruit();
@@ -155,7 +155,7 @@ public class nextimage : MonoBehaviour
             else if (GameSteps > 3)
             {
                 // With more than three steps remaining, all three slots are filled in order.
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < Tags.PREPARED_LAUNCHBALLS; i++)
                 {
                     launchballs[i] = Instantiate(LAUNCHBALL, go_NextBalls[i].position, Quaternion.identity);
 					launchballs[i].GetComponent<Ball>().setFruit();
@@ -212,10 +212,10 @@ public class nextimage : MonoBehaviour
                             break;
                     }
                 }
-                else if (launchballs.Length < 3)
+                else if (launchballs.Length < Tags.PREPARED_LAUNCHBALLS)
                 {
                     Debug.Log("使用添加步数的道具");
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < Tags.PREPARED_LAUNCHBALLS; i++)
                     {
                         Debug.Log(launchballs.Length + " " + launchballs[0].activeSelf);
                         Destroy(launchballs[i]);

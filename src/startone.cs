@@ -45,8 +45,8 @@ public class startone : MonoBehaviour
         // the endless scene starts.
         startbtn.onClick.AddListener(() =>
         {
-            Tags.CHOOSED_LEVEL = -99;
-            PlayerPrefs.SetInt("Levelnum", -99);
+            Tags.CHOOSED_LEVEL = Tags.LEVEL_GAME_ENDLESS;
+            PlayerPrefs.SetInt("Levelnum", Tags.LEVEL_GAME_ENDLESS);
             Physicalpower.Instance.SetPower();
             SceneManager.LoadScene("Game_Endless");
         });
@@ -63,8 +63,8 @@ public class startone : MonoBehaviour
 
         RobPointBtn.onClick.AddListener(() =>
         {
-            Tags.CHOOSED_LEVEL = -98;
-            PlayerPrefs.SetInt("Levelnum", -98);
+            Tags.CHOOSED_LEVEL = Tags.LEVEL_GAME_ROBPOINT;
+            PlayerPrefs.SetInt("Levelnum", Tags.LEVEL_GAME_ROBPOINT);
             Physicalpower.Instance.SetPower();
             SceneManager.LoadScene("Game_RobPoint");
         });

@@ -444,7 +444,7 @@ public class LevelPlayTests : EngineTest
         Host.Frames(5);
         Host.Click(GameObject.Find("Canvas/UIBuyWindowInfo/Menu/Btn_Pay"));
         Assert.False(window.activeSelf);
-        Assert.Equal(20, PersonSystem.LoadMoney(1));
+        Assert.Equal(20, PersonSystem.LoadMoney(Tags.JINBI));
         Assert.Equal(1, Owned(Prop.PropTypes.BOOM));
         Assert.Equal("1", row[0].txt_PropNums.text);
         Host.Click(row[0].gameObject);
@@ -459,7 +459,7 @@ public class LevelPlayTests : EngineTest
         Host.Frames(5);
         Host.Click(GameObject.Find("Canvas/UIBuyWindowInfo/Menu/Btn_Pay"));
         Assert.Equal("30", TextOf("Canvas/Top/Txt_Steps"));
-        Assert.Equal(8, PersonSystem.LoadMoney(1));
+        Assert.Equal(8, PersonSystem.LoadMoney(Tags.JINBI));
         Assert.Equal(0, Owned(Prop.PropTypes.ADDSTEPS));
 
         // 8 gold is short of a colour changer: a toast, nothing bought.
@@ -468,7 +468,7 @@ public class LevelPlayTests : EngineTest
         Host.Click(GameObject.Find("Canvas/UIBuyWindowInfo/Menu/Btn_Pay"));
         Assert.False(window.activeSelf);
         Assert.Equal("金币不足", Host.Toasts.Last());
-        Assert.Equal(8, PersonSystem.LoadMoney(1));
+        Assert.Equal(8, PersonSystem.LoadMoney(Tags.JINBI));
         Assert.Equal(0, Owned(Prop.PropTypes.CHANGE));
     }
 
@@ -513,7 +513,7 @@ public class LevelPlayTests : EngineTest
         PersonSystem.SetLevels("3", 1);
         PersonSystem.SetLevels("4", 1);   // two levels passed: a third finishes the first task
         Play(1);
-        int silver = PersonSystem.LoadMoney(0);
+        int silver = PersonSystem.LoadMoney(Tags.YINBI);
         PassLevelOne();
 
         // All 61 balls burst or fell (88 each), then the 24 steps left flew back (150 each).
@@ -524,7 +524,7 @@ public class LevelPlayTests : EngineTest
         Host.Frames(200);
         Assert.All(UIPassWindowInfo.Instance.operationManager.Goes_GetStars, s => Assert.True(s.activeSelf));
         Assert.Equal(2, PlayerPrefs.GetInt("Levelnum"));   // raised once, however many balls flew back
-        Assert.Equal(silver + 2491, PersonSystem.LoadMoney(0));
+        Assert.Equal(silver + 2491, PersonSystem.LoadMoney(Tags.YINBI));
         List<Level> levels = PersonSystem.LoadLevels();
         Assert.Equal(3, levels[0].StarNum);
         Assert.True(levels[1].UnLock);
@@ -626,7 +626,7 @@ public class LevelPlayTests : EngineTest
     public void PassStarsFollowTheThresholdsAndTheSaveKeepsTheBest()
     {
         Play(1);   // stars at 600, 3100 and 3600
-        int silver = PersonSystem.LoadMoney(0);
+        int silver = PersonSystem.LoadMoney(Tags.YINBI);
         UIPassWindowInfo window = UIPassWindowInfo.Instance;
         window.Show(new Level { Name = "1", Score = 3100 });
         Host.Frames(200);
@@ -634,7 +634,7 @@ public class LevelPlayTests : EngineTest
         Assert.True(window.operationManager.BlackStarThree.activeSelf);
         Assert.False(window.operationManager.BalckStarTwo.activeSelf);
         Assert.Equal(2, PersonSystem.LoadLevels()[0].StarNum);
-        Assert.Equal(silver + 861, PersonSystem.LoadMoney(0));   // 1000 × 3100 / 3600
+        Assert.Equal(silver + 861, PersonSystem.LoadMoney(Tags.YINBI));   // 1000 × 3100 / 3600
 
         window.Show(new Level { Name = "1", Score = 700 });
         Host.Frames(2);

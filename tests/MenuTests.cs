@@ -76,8 +76,8 @@ public class MenuTests : EngineTest
         PersonSystem.SetLevels("1", 3);
         PersonSystem.SetLevels("2", 1);
         PersonSystem.SetLevels("3", 2);
-        PersonSystem.SetMoney(0, 234);
-        PersonSystem.SetMoney(1, 12);
+        PersonSystem.SetMoney(Tags.YINBI, 234);
+        PersonSystem.SetMoney(Tags.JINBI, 12);
         Scenes.Register();
         SceneManager.LoadScene(Scenes.First);
         List<string> stages = new List<string>();
@@ -257,7 +257,7 @@ public class MenuTests : EngineTest
         Saved();
         PersonSystem.SetLevels("1", 1);
         PersonSystem.SetLevels("2", 1);
-        PersonSystem.SetMoney(0, -2450);
+        PersonSystem.SetMoney(Tags.YINBI, -2450);
         PersonSystem.SetProps(Prop.PropTypes.BOOM, -2);
         PersonSystem.SetProps(Prop.PropTypes.CHANGE, -2);
         StartGame();
@@ -280,7 +280,7 @@ public class MenuTests : EngineTest
         Host.Click(panel.Find("StartBtn").gameObject);
         Assert.True(Host.FramesUntil(() => SceneManager.GetActiveScene().name == "level3", 100));
         Host.Frame();
-        Assert.Equal(50, PersonSystem.LoadMoney(0));
+        Assert.Equal(50, PersonSystem.LoadMoney(Tags.YINBI));
         Assert.Equal(25, Physicalpower.heartnum);
         UIPropItem[] bar = PropRow();
         Assert.Equal("1", bar[(int)Prop.PropTypes.CHANGE].txt_PropNums.text);
@@ -288,7 +288,7 @@ public class MenuTests : EngineTest
 
         // Two owned and 100 silver: the prop is chosen for free and nothing is charged.
         PersonSystem.SetProps(Prop.PropTypes.BOOM, 2);
-        PersonSystem.SetMoney(0, 50);
+        PersonSystem.SetMoney(Tags.YINBI, 50);
         BackToMain();
         panel = OpenLevel("3");
         Host.Click(panel.Find("Props/BOOM").gameObject);
@@ -296,7 +296,7 @@ public class MenuTests : EngineTest
         Host.Click(panel.Find("StartBtn").gameObject);
         Host.Frame();
         Assert.Equal("level3", SceneManager.GetActiveScene().name);
-        Assert.Equal(100, PersonSystem.LoadMoney(0));
+        Assert.Equal(100, PersonSystem.LoadMoney(Tags.YINBI));
         Assert.Equal(2, Owned(Prop.PropTypes.BOOM));
 
         // Four hearts: the add-power window opens, nothing is spent, the level does not load.
@@ -403,7 +403,7 @@ public class MenuTests : EngineTest
         Assert.Equal("确认花费：500银币购买商品：x1炸弹", TextOf(Confirm + "/Content"));
         Tap(Confirm + "/Btn_OK");
         Assert.Null(GameObject.Find(Confirm));
-        Assert.Equal(2500, PersonSystem.LoadMoney(0));
+        Assert.Equal(2500, PersonSystem.LoadMoney(Tags.YINBI));
         Assert.Equal(3, Owned(Prop.PropTypes.BOOM));
         Assert.Equal("2500", TextOf("Canvas/Main/Levels/Top/YinBi/Txt_Yinbi"));
         Assert.Equal("购买获得1炸弹", Host.Toasts.Last());
@@ -419,7 +419,7 @@ public class MenuTests : EngineTest
         string billing = Printed(() => Tap("Canvas/UIBuyWindow/Menu/Btn_Pay"));
         Assert.Contains("[billing]", billing);
         Assert.Contains("Pay Fail", billing);
-        Assert.Equal(30, PersonSystem.LoadMoney(1));
+        Assert.Equal(30, PersonSystem.LoadMoney(Tags.JINBI));
 
         Tap("Canvas/UIBuyWindow/Menu/Btn_Close");
         Tap("Canvas/Main/Shopping/Menu/Btn_Props");
@@ -432,8 +432,8 @@ public class MenuTests : EngineTest
     public void ShortSilverOffersGoldAtAHundredthOfThePriceAndShortGoldIsRefused()
     {
         Saved();
-        PersonSystem.SetMoney(0, -2900);
-        PersonSystem.SetMoney(1, -24);
+        PersonSystem.SetMoney(Tags.YINBI, -2900);
+        PersonSystem.SetMoney(Tags.JINBI, -24);
         StartGame();
         Tap("Canvas/Main/Center/Btn_Store");
         Host.Frame();
@@ -441,10 +441,10 @@ public class MenuTests : EngineTest
         Buy(Goods, "1");
         Tap(Confirm + "/Btn_OK");
         Assert.Equal("您的银币余额不足，是否选择花费：5金币购买？", TextOf(Confirm + "/Content"));
-        Assert.Equal(100, PersonSystem.LoadMoney(0));
+        Assert.Equal(100, PersonSystem.LoadMoney(Tags.YINBI));
         Tap(Confirm + "/Btn_OK");
         Assert.Null(GameObject.Find(Confirm));
-        Assert.Equal(1, PersonSystem.LoadMoney(1));
+        Assert.Equal(1, PersonSystem.LoadMoney(Tags.JINBI));
         Assert.Equal(3, Owned(Prop.PropTypes.BOOM));
         Assert.Equal("1", TextOf("Canvas/Main/Levels/Top/JinBi/Txt_Jinbi"));
         Assert.Equal("购买获得1炸弹", Host.Toasts.Last());
@@ -454,17 +454,17 @@ public class MenuTests : EngineTest
         Tap(Confirm + "/Btn_OK");
         Assert.Null(GameObject.Find(Confirm));
         Assert.Equal("金币不足", Host.Toasts.Last());
-        Assert.Equal(1, PersonSystem.LoadMoney(1));
+        Assert.Equal(1, PersonSystem.LoadMoney(Tags.JINBI));
         Assert.Equal(2, Owned(Prop.PropTypes.CHANGE));
 
         // A good of 30 silver, with 10: still a gold coin, not free.
         ChangeGameData("name=\"鲜果汁\" num=\"1\" price=\"500\" money=\"0\" />", "name=\"鲜果汁\" num=\"1\" price=\"30\" money=\"0\" />");
-        PersonSystem.SetMoney(0, -90);
+        PersonSystem.SetMoney(Tags.YINBI, -90);
         Buy(Goods, "7");
         Tap(Confirm + "/Btn_OK");
         Assert.Equal("您的银币余额不足，是否选择花费：1金币购买？", TextOf(Confirm + "/Content"));
         Tap(Confirm + "/Btn_OK");
-        Assert.Equal(0, PersonSystem.LoadMoney(1));
+        Assert.Equal(0, PersonSystem.LoadMoney(Tags.JINBI));
     }
 
     [Fact]
@@ -478,7 +478,7 @@ public class MenuTests : EngineTest
         Tap("Canvas/UIBuyWindow/Menu/Btn_Pay");
 
         GameObject.Find("Main Camera").SendMessage("OnPay_Succeed", "");
-        Assert.Equal(30 + 120 + 12, PersonSystem.LoadMoney(1));
+        Assert.Equal(30 + 120 + 12, PersonSystem.LoadMoney(Tags.JINBI));
         Assert.False(UIBuyWindowInfo.Instance.go_Menu.activeSelf);
         Assert.False(UIStore.Instance.go_Menu.activeSelf);
         Host.Frame();
