@@ -100,7 +100,7 @@ public class AroundLaunchBalls : MonoBehaviour
     {
         List<int> List_Num = new List<int>();
 
-        System.Random res = new System.Random();
+        System.Random random = new System.Random();
 
         // Draws distinct indices by rejection; it never ends if there are fewer positions than
         // nums_Add_AroundLaunchBalls.
@@ -108,11 +108,11 @@ public class AroundLaunchBalls : MonoBehaviour
         {
             if (List_Num.Count == nums_Add_AroundLaunchBalls) break;
 
-            int num = res.Next(0, Pos_AroundLaunchBalls.Length);
+            int index = random.Next(0, Pos_AroundLaunchBalls.Length);
 
-            if (!List_Num.Contains(num))
+            if (!List_Num.Contains(index))
             {
-                List_Num.Add(num);
+                List_Num.Add(index);
             }
         }
 

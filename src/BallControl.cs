@@ -453,17 +453,17 @@ public class BallControl : MonoBehaviour {
 	}
 
 	//这是从中心球开始 
-	private void Check_Connected_to_Center(GameObject gameObject)
+	private void Check_Connected_to_Center(GameObject ball)
 	{
-		if(gameObject.GetComponent<Ball>().notWillDestory == false)
+		if(ball.GetComponent<Ball>().notWillDestory == false)
 		{
 			return ;
 		}
 		else
 		{
-			if(gameObject.GetComponent<Ball>().isConnect == false)
+			if(ball.GetComponent<Ball>().isConnect == false)
 			{
-				gameObject.GetComponent<Ball>().isConnect = true;
+				ball.GetComponent<Ball>().isConnect = true;
 			}
 			else
 			{
@@ -471,34 +471,34 @@ public class BallControl : MonoBehaviour {
 			}
 		}
 
-		if(gameObject.GetComponent<Ball>().tree.right!= null  && gameObject.GetComponent<Ball>().tree.right.tag != "Center")
+		if(ball.GetComponent<Ball>().tree.right!= null  && ball.GetComponent<Ball>().tree.right.tag != "Center")
 		{
-			Check_Connected_to_Center(gameObject.GetComponent<Ball>().tree.right);
+			Check_Connected_to_Center(ball.GetComponent<Ball>().tree.right);
 		}
 
-		if(gameObject.GetComponent<Ball>().tree.right_middle != null  && gameObject.GetComponent<Ball>().tree.right_middle.tag != "Center")
+		if(ball.GetComponent<Ball>().tree.right_middle != null  && ball.GetComponent<Ball>().tree.right_middle.tag != "Center")
 		{
-			Check_Connected_to_Center(gameObject.GetComponent<Ball>().tree.right_middle);
+			Check_Connected_to_Center(ball.GetComponent<Ball>().tree.right_middle);
 		}
 
-		if(gameObject.GetComponent<Ball>().tree.right_top != null  && gameObject.GetComponent<Ball>().tree.right_top.tag != "Center")
+		if(ball.GetComponent<Ball>().tree.right_top != null  && ball.GetComponent<Ball>().tree.right_top.tag != "Center")
 		{
-			Check_Connected_to_Center(gameObject.GetComponent<Ball>().tree.right_top);
+			Check_Connected_to_Center(ball.GetComponent<Ball>().tree.right_top);
 		}
 
-		if(gameObject.GetComponent<Ball>().tree.left != null  && gameObject.GetComponent<Ball>().tree.left.tag != "Center")
+		if(ball.GetComponent<Ball>().tree.left != null  && ball.GetComponent<Ball>().tree.left.tag != "Center")
 		{
-			Check_Connected_to_Center(gameObject.GetComponent<Ball>().tree.left);
+			Check_Connected_to_Center(ball.GetComponent<Ball>().tree.left);
 		}
 
-		if(gameObject.GetComponent<Ball>().tree.left_middle!= null  && gameObject.GetComponent<Ball>().tree.left_middle.tag != "Center")
+		if(ball.GetComponent<Ball>().tree.left_middle!= null  && ball.GetComponent<Ball>().tree.left_middle.tag != "Center")
 		{
-			Check_Connected_to_Center(gameObject.GetComponent<Ball>().tree.left_middle);
+			Check_Connected_to_Center(ball.GetComponent<Ball>().tree.left_middle);
 		}
 
-		if(gameObject.GetComponent<Ball>().tree.left_top!= null  && gameObject.GetComponent<Ball>().tree.left_top.tag != "Center")
+		if(ball.GetComponent<Ball>().tree.left_top!= null  && ball.GetComponent<Ball>().tree.left_top.tag != "Center")
 		{
-			Check_Connected_to_Center(gameObject.GetComponent<Ball>().tree.left_top);
+			Check_Connected_to_Center(ball.GetComponent<Ball>().tree.left_top);
 		}
 	}
 	/// <summary>
@@ -556,16 +556,16 @@ public class BallControl : MonoBehaviour {
 		if(Input.mousePosition.y > Screen.height*0.22000003f && !isWork)
 			
 		{
-			// This assigns isTrigger = true and takes that value, so isdiff is true whenever this
+			// This assigns isTrigger = true and takes that value, so isTrigger is true whenever this
 			// branch runs.
-			bool isdiff = LaunchBall.GetComponent<Ball>().isTrigger = true;
+			bool isTrigger = LaunchBall.GetComponent<Ball>().isTrigger = true;
 			bool isdiff2 = LaunchBall.GetComponent<Ball>().isActive;
 			// Aim vector scaled by the pointer's pixel distance from the launcher. That distance
 			// is divided by the diagonal of the aiming area (half the screen width by 0.78 of its
 			// height) and multiplied by √2.
 			Vector3 direction = (Camera.main.ScreenToWorldPoint(Input.mousePosition) - Pos) * Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - Camera.main.WorldToScreenPoint(Pos).x,2) + Mathf.Pow(Input.mousePosition.y - Camera.main.WorldToScreenPoint(Pos).y,2))/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*Tags.TOUCHAREA_UP,2)))*Mathf.Sqrt(2);
 			GameObject.Find("Launch").GetComponent<LaunchControl>().DrawAimLine(Pos , Camera.main.ScreenToWorldPoint(Input.mousePosition) , LaunchBall.GetComponent<CircleCollider2D>().radius);
-			if(isdiff && Input.GetMouseButtonUp(0) && LaunchBall.tag == "LaunchBall")
+			if(isTrigger && Input.GetMouseButtonUp(0) && LaunchBall.tag == "LaunchBall")
 			{
 				if (Sound.Instance.PlayVideo)
 					Sound.Instance.Play("发射");
@@ -590,11 +590,11 @@ public class BallControl : MonoBehaviour {
 		// Touch aiming counts only in the lower 78% of the screen height.
 		if(touch.position.y <= Screen.height*Tags.TOUCHAREA_UP && !isWork)
 		{
-			bool isdiff = LaunchBall.GetComponent<Ball>().isTrigger = true;
+			bool isTrigger = LaunchBall.GetComponent<Ball>().isTrigger = true;
 			bool isdiff2 = LaunchBall.GetComponent<Ball>().isActive;
 			Vector3 direction = (Camera.main.ScreenToWorldPoint(touch.position) - Pos)* Mathf.Sqrt(Mathf.Pow(touch.position.x - Camera.main.WorldToScreenPoint(Pos).x,2)+Mathf.Pow(touch.position.y - Camera.main.WorldToScreenPoint(Pos).y,2))/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*Tags.TOUCHAREA_UP,2)))*Mathf.Sqrt(2);
 			GameObject.Find("Launch").GetComponent<LaunchControl>().DrawAimLine(Pos , Camera.main.ScreenToWorldPoint( touch.position) , LaunchBall.GetComponent<CircleCollider2D>().radius);
-			if(isdiff && touch.phase == TouchPhase.Ended && touch.phase != TouchPhase.Canceled && LaunchBall.tag == "LaunchBall")
+			if(isTrigger && touch.phase == TouchPhase.Ended && touch.phase != TouchPhase.Canceled && LaunchBall.tag == "LaunchBall")
 			{
 				if (Sound.Instance.PlayVideo)
 					Sound.Instance.Play("发射");

@@ -72,15 +72,15 @@ public class ConnectCheck{
 	
 	public bool isChecked(Ball treeplace,int count)
 	{
-		bool flag=false;
+		bool found=false;
 		for(int i=0;i<count;++i)
 		{
 			if (treeplace == ball[i])  
 			{ 
-				flag= true;
+				found= true;
 				break;  
 			}  
 		}
-		return flag;
+		return found;
 	}
 }

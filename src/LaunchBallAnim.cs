@@ -51,11 +51,11 @@ public class LaunchBallAnim : MonoBehaviour
             // frame while the score condition holds.
             if (UIPassWindowInfo.Instance.go_Menu.activeSelf == false)
             {
-                Level s = new Level();
-                s.Name = levelname;
-                s.Score = GameManager.Instance.ScoreTwo;
+                Level passedLevel = new Level();
+                passedLevel.Name = levelname;
+                passedLevel.Score = GameManager.Instance.ScoreTwo;
 
-                UIPassWindowInfo.Instance.Show(s);
+                UIPassWindowInfo.Instance.Show(passedLevel);
 
                 PlayerPrefs.SetInt("Levelnum", PlayerPrefs.GetInt("Levelnum") + 1);
             }
@@ -85,11 +85,11 @@ public class LaunchBallAnim : MonoBehaviour
 
                 if (GameManager.Instance.Score == GameManager.Instance.ScoreTwo && UIPassWindowInfo.Instance.go_Menu.activeSelf == false)
                 {
-                    Level s = new Level();
-                    s.Name = levelname;
-                    s.Score = GameManager.Instance.ScoreTwo;
+                    Level passedLevel = new Level();
+                    passedLevel.Name = levelname;
+                    passedLevel.Score = GameManager.Instance.ScoreTwo;
 
-                    UIPassWindowInfo.Instance.Show(s);
+                    UIPassWindowInfo.Instance.Show(passedLevel);
 
                     // As in the pass branch above, the menu check lets only the first of the two
                     // paths, and only one ball, show the window and raise Levelnum.

@@ -33,12 +33,11 @@ public class MapControl : MonoBehaviour
         // with no matching layout.
         UIAim.Instance.show(GlobalSystem.LoadAimInfo(Level));
         Debug.Log("传参");
-        int[]x =new int[3];
         // The same star thresholds go to both the game manager and the circular progress bar, so
         // the two stay in step.
-        x = GlobalSystem.LoadStarScores(Level);
-        GameManager.Instance.SetStarScore(x);
-        UICircleProgress.Instance.SetData(x);
+        int[] starScores = GlobalSystem.LoadStarScores(Level);
+        GameManager.Instance.SetStarScore(starScores);
+        UICircleProgress.Instance.SetData(starScores);
  
         // The move limit is set before layout, so it is in place before the rest of the game reads
         // it.

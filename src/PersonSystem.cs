@@ -137,10 +137,10 @@ public class PersonSystem
         string xmlFile = Application.persistentDataPath + Tags.XML_FULL_NAME_PROPERTIES_PERSISTENEDATAPATH;
         xmdd.Load(xmlFile);
         XmlElement root = xmdd.DocumentElement;
-        XmlNodeList showAds = root.SelectNodes(Tags.XML_PERSON_FIRSTLOGIN);
-        foreach (XmlElement _showads in showAds)
+        XmlNodeList firstLogins = root.SelectNodes(Tags.XML_PERSON_FIRSTLOGIN);
+        foreach (XmlElement firstLogin in firstLogins)
         {
-            _showads.SetAttribute(Tags.XML_PERSON_LOGINBEFORE, "1");
+            firstLogin.SetAttribute(Tags.XML_PERSON_LOGINBEFORE, "1");
         }
         xmdd.Save(xmlFile);
     }
@@ -616,9 +616,9 @@ public class PersonSystem
     public static Power LoadPower()
     {
         XmlElement root = LoadXmlDoc();
-        XmlNodeList levels = root.SelectNodes(Tags.XML_PERSON_POWER);
+        XmlNodeList powers = root.SelectNodes(Tags.XML_PERSON_POWER);
         Power res = new Power();
-        foreach (XmlElement _power in levels)
+        foreach (XmlElement _power in powers)
         {
             // With several Power nodes, the last one wins; residueMins and residueSecs keep
             // defaults when absent.

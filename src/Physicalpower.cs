@@ -179,8 +179,8 @@ public class Physicalpower : MonoBehaviour
 
         print("当前时间" + LogoutTime);
         print("记录时的时间" + oldTime);
-        float num1 = power.residueMins;
-        float num2 = power.residueSecs;
+        float residueMins = power.residueMins;
+        float residueSecs = power.residueSecs;
         Debug.Log(power.Num + "|" + power.LastExit + "|" + power.residueMins + "|" + power.residueSecs);
 
         if (heartnum < Tags.PHYSICALPOWER_LIMIT)
@@ -204,23 +204,23 @@ public class Physicalpower : MonoBehaviour
             }
             else if (olddate_timeStamp < canAddHeartNums * 4 * 60.0f)//没有到足
             {
-                // With 500 seconds away, t = 2 hearts and value1 = 20 seconds left over. These
+                // With 500 seconds away, t = 2 hearts and leftoverSecs = 20 seconds left over. These
                 // leftover seconds are compared with the saved countdown to decide whether one
                 // more heart was earned.
                 int t = (int)olddate_timeStamp / (4 * 60);
                 heartnum += t;
 
-                int value1 = (int)olddate_timeStamp % (4 * 60);//不足4分钟内的秒数 
-                if (value1 - (num1 * 60f + num2) > 0)
+                int leftoverSecs = (int)olddate_timeStamp % (4 * 60);//不足4分钟内的秒数 
+                if (leftoverSecs - (residueMins * 60f + residueSecs) > 0)
                 {
                     heartnum++;
-                    TimeSeconds = (int)(4 * 60 - (value1 - (num1 * 60f + num2))) % 60;
-                    TimeMinute = (int)(4 * 60 - (value1 - (num1 * 60f + num2))) / 60;
+                    TimeSeconds = (int)(4 * 60 - (leftoverSecs - (residueMins * 60f + residueSecs))) % 60;
+                    TimeMinute = (int)(4 * 60 - (leftoverSecs - (residueMins * 60f + residueSecs))) / 60;
                 }
                 else
                 {
-                    TimeSeconds = (int)(num1 * 60f + num2 - value1) % 60;
-                    TimeMinute = (int)(num1 * 60f + num2 - value1) / 60;
+                    TimeSeconds = (int)(residueMins * 60f + residueSecs - leftoverSecs) % 60;
+                    TimeMinute = (int)(residueMins * 60f + residueSecs - leftoverSecs) / 60;
                 }
 
                 print("加了" + t + "个心");

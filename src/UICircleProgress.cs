@@ -68,13 +68,13 @@ public class UICircleProgress : MonoBehaviour {
 
     public int GetStarNums()
     {
-        int num = 0;
+        int count = 0;
         for(int i = 0;i<goes_GetStars.Length;i++)
         {
             if (goes_GetStars[i].activeSelf)
-                num++;
+                count++;
         }
-        return num;
+        return count;
     }
 
     /// <summary>

@@ -52,9 +52,9 @@ public class UIMainStopWindow : MonoBehaviour
 
     public void Update()
     {
-        AnimatorStateInfo o = go_Menu.GetComponent<UpAnimScr>().anim.GetCurrentAnimatorStateInfo(0);
+        AnimatorStateInfo info = go_Menu.GetComponent<UpAnimScr>().anim.GetCurrentAnimatorStateInfo(0);
         // The whole window is switched off only when the "ImUpMove" state has played to its end.
-        if (o.normalizedTime >= 1f && o.IsName("ImUpMove"))
+        if (info.normalizedTime >= 1f && info.IsName("ImUpMove"))
         {
             go_GameObject.SetActive(false);
         }

@@ -114,15 +114,15 @@ public class UnityAndroidExchange : MonoBehaviour
                             GameObject.Find("Launch").GetComponentInChildren<LineRenderer>().enabled = true;
                         }
                         //显示已有的道具，并将购买的增加
-                        System.Collections.Generic.List<Prop> __props = UIProp.Instance.dataManager.GetData();
-                        for (int i = 0; i < __props.Count; i++)
+                        System.Collections.Generic.List<Prop> barProps = UIProp.Instance.dataManager.GetData();
+                        for (int i = 0; i < barProps.Count; i++)
                         {
-                            if (__props[i].PropType == PayProp.PropType)
+                            if (barProps[i].PropType == PayProp.PropType)
                             {
-                                __props[i].PropNums += PayProp.PropNums;
+                                barProps[i].PropNums += PayProp.PropNums;
                             }
                         }
-                        UIProp.Instance.Show(__props);//立即刷新界面道具
+                        UIProp.Instance.Show(barProps);//立即刷新界面道具
                         UIProp.Instance.operationManager.go_Mask.SetActive(false);
                     }
                 }//回到道具界面

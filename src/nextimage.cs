@@ -38,7 +38,7 @@ public class nextimage : MonoBehaviour
     private bool LaunchtoTwo;
     private bool stopOnetoZero;
     private bool stopTwotoOne;
-    private bool stopLaunchtoOne;
+    private bool stopLaunchtoTwo;
 
     #region UnityMethord
 
@@ -463,31 +463,31 @@ public class nextimage : MonoBehaviour
             {
                 Debug.Log("stop3-2");
                 LaunchtoTwo = false;
-                stopLaunchtoOne = true;
+                stopLaunchtoTwo = true;
             }
         }
         // References are shifted only after every slide that was started has finished; the
         // GameSteps checks assume the same balls were present as when the slides began.
-        if (stopOnetoZero && stopTwotoOne && stopLaunchtoOne && GameSteps >= 3)
+        if (stopOnetoZero && stopTwotoOne && stopLaunchtoTwo && GameSteps >= 3)
         {
             launchballs[0] = launchballs[1];
             launchballs[1] = launchballs[2];
             launchballs[2] = temp_right_launchball;
             stopOnetoZero = false;
             stopTwotoOne = false;
-            stopLaunchtoOne = false;
+            stopLaunchtoTwo = false;
         }
-        else if (stopTwotoOne && stopLaunchtoOne && GameSteps == 2)
+        else if (stopTwotoOne && stopLaunchtoTwo && GameSteps == 2)
         {
             launchballs[1] = launchballs[2];
             launchballs[2] = temp_right_launchball;
             stopTwotoOne = false;
-            stopLaunchtoOne = false;
+            stopLaunchtoTwo = false;
         }
-        else if (stopLaunchtoOne && GameSteps == 1)
+        else if (stopLaunchtoTwo && GameSteps == 1)
         {
             launchballs[2] = temp_right_launchball;
-            stopLaunchtoOne = false;
+            stopLaunchtoTwo = false;
         }
 
     }
