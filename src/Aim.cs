@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Aim
 {
-    public Ball.FRUIT_TYPE aimType = new Ball.FRUIT_TYPE() ;
-    public int aimNums = new int();
-    public int aimScore = new int();
+    public Ball.FRUIT_TYPE aimType;
+    public int aimNums;
+    public int aimScore;
 }

@@ -498,8 +498,7 @@ public class Ball : MonoBehaviour
         ini_Fruits();
         // Random.Range with ints excludes the upper bound, so the result is 0 to
         // NORMAL_FRUIT_NUM-1.
-        int num = UnityEngine.Random.Range(0, NORMAL_FRUIT_NUM);
-        setfruit(num);
+        setfruit(UnityEngine.Random.Range(0, NORMAL_FRUIT_NUM));
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -294,7 +293,6 @@ public class BallControl : MonoBehaviour {
 	public Vector3 CaseTriggerToPosition(GameObject launchball , GameObject triggerball, GameObject ball_t)
 	{
 		Transform [] sonTransform = triggerball.GetComponentsInChildren<Transform>();
-		List <Transform> sonList = new List<Transform>();
 		// Slot order is right, right_middle, right_top, left, left_middle, left_top. A slot whose
 		// trigger is not found stays at Vector3.zero.
 		Vector3 [] tri_pos = new Vector3[6];
@@ -396,9 +394,7 @@ public class BallControl : MonoBehaviour {
 
 	public bool CheckConnect()
 	{
-		bool isAdd = false;
-		isAdd = check_connect_sub();
-		return isAdd;
+		return check_connect_sub();
 	}
 
 	/// <summary>
@@ -559,7 +555,6 @@ public class BallControl : MonoBehaviour {
 			// This assigns isTrigger = true and takes that value, so isTrigger is true whenever this
 			// branch runs.
 			bool isTrigger = LaunchBall.GetComponent<Ball>().isTrigger = true;
-			bool isdiff2 = LaunchBall.GetComponent<Ball>().isActive;
 			// Aim vector scaled by the pointer's pixel distance from the launcher. That distance
 			// is divided by the diagonal of the aiming area (half the screen width by 0.78 of its
 			// height) and multiplied by √2.
@@ -591,7 +586,6 @@ public class BallControl : MonoBehaviour {
 		if(touch.position.y <= Screen.height*Tags.TOUCHAREA_UP && !isWork)
 		{
 			bool isTrigger = LaunchBall.GetComponent<Ball>().isTrigger = true;
-			bool isdiff2 = LaunchBall.GetComponent<Ball>().isActive;
 			Vector3 direction = (Camera.main.ScreenToWorldPoint(touch.position) - Pos)* Mathf.Sqrt(Mathf.Pow(touch.position.x - Camera.main.WorldToScreenPoint(Pos).x,2)+Mathf.Pow(touch.position.y - Camera.main.WorldToScreenPoint(Pos).y,2))/(Mathf.Sqrt(Mathf.Pow(Screen.width/2,2)+Mathf.Pow(Screen.height*Tags.TOUCHAREA_UP,2)))*Mathf.Sqrt(2);
 			GameObject.Find("Launch").GetComponent<LaunchControl>().DrawAimLine(Pos , Camera.main.ScreenToWorldPoint( touch.position) , LaunchBall.GetComponent<CircleCollider2D>().radius);
 			if(isTrigger && touch.phase == TouchPhase.Ended && touch.phase != TouchPhase.Canceled && LaunchBall.tag == "LaunchBall")

@@ -18,9 +18,7 @@ public class ConnectCheck{
 	/// </summary>
 	public int checkConnect(Ball ball)
 	{
-		int connect_count=0;
-		connect_count = check_connect_resource(ball,ball.fruit_type,connect_count);
-		return connect_count;
+		return check_connect_resource(ball,ball.fruit_type,0);
 	}
 
 	int check_connect_resource(Ball ball,Ball.FRUIT_TYPE previous_fruit,int connect_count)

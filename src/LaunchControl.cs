@@ -15,7 +15,7 @@ public class LaunchControl : MonoBehaviour
     public void ini(GameObject launch)
     {
         // The ball spawns at x = 0, one ball diameter above the launcher.
-        GameObject ball = (GameObject)Instantiate(LAUNCHBALL, new Vector3(0, launch.transform.position.y + Ball.DIAMETER, 0), Quaternion.identity);
+        GameObject ball = Instantiate(LAUNCHBALL, new Vector3(0, launch.transform.position.y + Ball.DIAMETER, 0), Quaternion.identity);
         ball.GetComponent<Ball>().isActive = true;
         ball.GetComponent<Ball>().setFruit();
         ball.tag = "LaunchBall";

@@ -78,7 +78,7 @@ public class LevelsControl : MonoBehaviour
         for (int pageIndex = 0; pageIndex < pageCount; pageIndex++)
         {
             //Page实例化与定位
-            GameObject curPageObj = GameObject.Instantiate(go_PageItemPrefab) as GameObject;
+            GameObject curPageObj = GameObject.Instantiate(go_PageItemPrefab);
             curPageObj.transform.SetParent(PageItemParent.transform);
             curPageObj.transform.localScale = Vector3.one;
             curPageObj.transform.localPosition = Vector3.zero;
@@ -96,7 +96,7 @@ public class LevelsControl : MonoBehaviour
                 }
 
                 //Level实例化与定位
-                GameObject go = GameObject.Instantiate(go_LevelPrefab) as GameObject;
+                GameObject go = GameObject.Instantiate(go_LevelPrefab);
 
                 //Data
                 DataBind(go, tempLevel);

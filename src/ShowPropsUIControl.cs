@@ -28,11 +28,11 @@ public class ShowPropsUIControl : MonoBehaviour
 			// one holding one prop.
 			for(int i = 0;i<(Props.Count+2)/3;i++)
 			{
-				GameObject itemGameObject = (GameObject)Instantiate(PropPrefabThree);
+				GameObject itemGameObject = Instantiate(PropPrefabThree);
 				itemGameObject.transform.SetParent(PropParent,false);
 				for(int j=i*3;j<i*3+3&&j<Props.Count;j++)
 				{
-					GameObject propGameObject = (GameObject)Instantiate(PropPrefab);
+					GameObject propGameObject = Instantiate(PropPrefab);
 					propGameObject.transform.SetParent(itemGameObject.transform.Find("Props").transform,false);
 					propGameObject.GetComponent<Prop>().iniProp(Props[j],-1);
 					// Money 1 uses the gold icon. Any other value uses the silver icon.

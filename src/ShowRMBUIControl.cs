@@ -23,7 +23,7 @@ public class ShowRMBUIControl : MonoBehaviour
 
 			for(int i = 0;i<Pays.Count;i++)
 			{
-				GameObject propGameObject = (GameObject)Instantiate(PropPrefab);
+				GameObject propGameObject = Instantiate(PropPrefab);
 				propGameObject.transform.SetParent(PayParent,false);
 				propGameObject.GetComponent<Prop>().iniProp(Pays[i],-1);
 				Sprite Money = Sprite.Create(RMB  ,new Rect(0, 0, RMB.width, RMB.height), new Vector2(0.5f,0.5f) );

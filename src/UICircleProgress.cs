@@ -48,7 +48,7 @@ public class UICircleProgress : MonoBehaviour {
         {
             // Example: scores 100, 200, 300 give max 330 and fractions of about 0.30, 0.61 and
             // 0.91.
-            float fillamount = scoreList[i] / (float)maxScore;
+            float fillamount = scoreList[i] / maxScore;
             float Longer = go_CircleProgress.GetComponent<RectTransform>().sizeDelta.x / 2;
             float x;
             if(fillamount < 0)

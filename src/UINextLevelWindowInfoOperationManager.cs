@@ -53,46 +53,38 @@ public class UINextLevelWindowInfoOperationManager : MonoBehaviour {
                 // Img_Props order must match: six fruit colours, then the aim icon, then the score
                 // icon.
                 case Ball.FRUIT_TYPE.ORANGE:
-                    Sprite Orange = Img_Props[0];
-                    go.GetComponent<Image>().sprite = Orange;
+                    go.GetComponent<Image>().sprite = Img_Props[0];
                     go.transform.Find("Image/Text").GetComponent<Text>().text = aimList[i].aimNums + "";
                     break;
                 case Ball.FRUIT_TYPE.PINK:
-                    Sprite Pink = Img_Props[1];
-                    go.GetComponent<Image>().sprite = Pink;
+                    go.GetComponent<Image>().sprite = Img_Props[1];
                     go.transform.Find("Image/Text").GetComponent<Text>().text = aimList[i].aimNums + "";
                     break;
                 case Ball.FRUIT_TYPE.PURPLE:
-                    Sprite Purple = Img_Props[2];
-                    go.GetComponent<Image>().sprite = Purple;
+                    go.GetComponent<Image>().sprite = Img_Props[2];
                     go.transform.Find("Image/Text").GetComponent<Text>().text = aimList[i].aimNums + "";
                     break;
                 case Ball.FRUIT_TYPE.RED:
-                    Sprite Red = Img_Props[3];
-                    go.GetComponent<Image>().sprite = Red;
+                    go.GetComponent<Image>().sprite = Img_Props[3];
                     go.transform.Find("Image/Text").GetComponent<Text>().text = aimList[i].aimNums + "";
                     break;
                 case Ball.FRUIT_TYPE.TURQUOISE:
-                    Sprite Turquoise = Img_Props[4];
-                    go.GetComponent<Image>().sprite = Turquoise;
+                    go.GetComponent<Image>().sprite = Img_Props[4];
                     go.transform.Find("Image/Text").GetComponent<Text>().text = aimList[i].aimNums + "";
                     break;
                 case Ball.FRUIT_TYPE.GREEN:
-                    Sprite Green = Img_Props[5];
-                    go.GetComponent<Image>().sprite = Green;
+                    go.GetComponent<Image>().sprite = Img_Props[5];
                     go.transform.Find("Image/Text").GetComponent<Text>().text = aimList[i].aimNums + "";
                     break;
                 case Ball.FRUIT_TYPE.AIM:
-                    Sprite Aim = Img_Props[6];
-                    go.GetComponent<Image>().sprite = Aim;
+                    go.GetComponent<Image>().sprite = Img_Props[6];
                     go.transform.Find("Image/Text").GetComponent<Text>().text = aimList[i].aimNums + "";
                     break;
                 // A score goal shows the target number in place of a count and changes the
                 // heading.
                 case Ball.FRUIT_TYPE.AIMSCORE:
                     NumberScoreText.text = "限时达到得分";
-                    Sprite AimScore = Img_Props[7];
-                    go.GetComponent<Image>().sprite = AimScore;
+                    go.GetComponent<Image>().sprite = Img_Props[7];
                     go.transform.Find("Image").gameObject.SetActive(false);
                     go.transform.Find("txt_AimScore").gameObject.SetActive(true);
                     go.transform.Find("txt_AimScore").GetComponent<Text>().text = aimList[i].aimScore + "";
