@@ -102,13 +102,6 @@ public static partial class Scenes
         return Resources.Load<Sprite>("Sprites/" + name);
     }
 
-    internal static Sprite[] Blanks(string prefix, int count)
-    {
-        Sprite[] sprites = new Sprite[count];
-        for (int i = 0; i < count; i++) sprites[i] = Blank(prefix + i);
-        return sprites;
-    }
-
     /// <summary>A blank placeholder texture (for the scripts that make sprites from textures).</summary>
     internal static Texture2D Tex(string name)
     {

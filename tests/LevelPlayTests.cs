@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The level jobs, played in the level scenes entered from Main through the start button: the
+/// What a level does, played in the level scenes entered from Main through the start button: the
 /// board, a shot, the props, the pass, the walls and the stamina clock; then the rules they rest on.
 /// Fruits are random: a test that needs a layout sets it on the board with the game's own
 /// Ball.setFruit before the shot.
@@ -122,7 +122,7 @@ public class LevelPlayTests : EngineTest
             .Single(e => (string)e.Attribute("id") == level.ToString());
     }
 
-    // ---- 1. the board ----
+    // ---- the board ----
 
     [Fact]
     public void EachLevelLaysOutItsPatternCloversLinksStepsAimsAndStarMarks()
@@ -192,7 +192,7 @@ public class LevelPlayTests : EngineTest
         }
     }
 
-    // ---- 2. a shot ----
+    // ---- a shot ----
 
     [Fact]
     public void AShotLandsBesideTheHitBallBurstsItsFruitDropsTheCutOffBallAndBringsTheNextBall()
@@ -373,7 +373,7 @@ public class LevelPlayTests : EngineTest
         Assert.Equal(1, placed.GetComponent<Ball>().place.layer);
     }
 
-    // ---- 3. props ----
+    // ---- props ----
 
     [Fact]
     public void BombChangeAndAddStepsWorkInTheLevelAndEachSpendsOneInTheSave()
@@ -504,7 +504,7 @@ public class LevelPlayTests : EngineTest
         Assert.NotNull(nextimage.Instance.launchballs[2]);
     }
 
-    // ---- 4. the pass ----
+    // ---- the pass ----
 
     [Fact]
     public void PassingFliesTheBallsBackShowsStarsPaysSilverSavesAndTheNextLevelStarts()
@@ -645,7 +645,7 @@ public class LevelPlayTests : EngineTest
         Assert.Equal(3, PersonSystem.LoadLevels()[0].StarNum);
     }
 
-    // ---- 11. walls and camera ----
+    // ---- walls and camera ----
 
     [Fact]
     public void WallsSitAtTheCameraEdgesAndTheStaminaClockRunsInTheLevel()

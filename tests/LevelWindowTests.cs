@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// The level windows, played in a level entered from Main as a player would: out of steps, the
-/// fail window, pause, the timed aim, the guide and the return button; then the jobs that cross
+/// fail window, pause, the timed aim, the guide and the return button; then what crosses
 /// from the levels back to Main (the special modes' boards, the return commands).
 /// </summary>
 public class LevelWindowTests : EngineTest, IDisposable
@@ -134,7 +134,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         return Others(launchBall).OrderBy(b => (b.transform.position - launchBall.transform.position).magnitude).First();
     }
 
-    // ---- 5. out of steps ----
+    // ---- out of steps ----
 
     [Fact]
     public void OutOfStepsTheAddStepsWindowCountsFiveSecondsDownThenShowsTheFailWindow()
@@ -187,7 +187,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         Assert.Equal("关卡4", TextOf(Fail + "Txt_Level"));
     }
 
-    // ---- 6. the fail window ----
+    // ---- the fail window ----
 
     [Fact]
     public void AClusterBallReachingTheTriggerWallFailsAndTheLevelPageButtonLoadsTheFirstScene()
@@ -205,7 +205,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         Assert.Null(Find(StartPanel));
     }
 
-    // ---- 7. pause ----
+    // ---- pause ----
 
     [Fact]
     public void PauseStopsTimeSwitchesTheSoundAndExitRestoresTimeAndGoesToMain()
@@ -272,7 +272,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         Assert.NotEqual("", saved.LastExit);
     }
 
-    // ---- 8. timed aim ----
+    // ---- timed aim ----
 
     [Fact]
     public void OnAScoreAimLevelTheTimerCountsDownAndThenShowsTheFailWindow()
@@ -291,7 +291,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         Assert.Equal("0:0", TextOf(Timer + "Txt_Time"));
     }
 
-    // ---- 9. the guide ----
+    // ---- the guide ----
 
     [Fact]
     public void GuideStartsOnLevelOneAtFirstLoginAdvancesOnTapsAndShotsWithFreePropsAndEnds()
@@ -360,7 +360,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         Host.Click(PropButton(type));
     }
 
-    // ---- 10. the return button ----
+    // ---- the return button ----
 
     [Fact]
     public void TheReturnButtonGoesToMainAndGivesTheFiveHeartsBack()
@@ -388,7 +388,7 @@ public class LevelWindowTests : EngineTest, IDisposable
 
     // ==== from the levels back to Main ====
 
-    // ---- 13. the special modes ----
+    // ---- the special modes ----
 
     [Fact]
     public void EndlessAndScoreAttackLoadTheirScenesWithTheFullDefaultBoard()
@@ -407,7 +407,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         }
     }
 
-    // ---- 15. return commands ----
+    // ---- return commands ----
 
     [Fact]
     public void PauseReplayRestoresTimeAndMainReopensTheLevelsStartPanel()
@@ -431,7 +431,7 @@ public class LevelWindowTests : EngineTest, IDisposable
         Assert.Equal("关卡4", TextOf(StartPanel));
     }
 
-    /// <summary>Also the timed aim's other end (job 8): the score reached, time up passes.</summary>
+    /// <summary>Also the timed aim's other end: the score reached, time up passes.</summary>
     [Fact]
     public void ATimedLevelWhoseScoreIsReachedPassesWhenTimeIsUpAndThePassWindowsPlayAgainReopensIt()
     {

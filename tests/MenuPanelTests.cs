@@ -39,7 +39,7 @@ public class MenuPanelTests : EngineTest
 
     static string[] LevelStates() { return LevelsControl.Instance.ListLevels.Select(l => l.GetComponent<Animator>().state).Distinct().ToArray(); }
 
-    // ---- 9. tasks ----
+    // ---- tasks ----
 
     [Fact]
     public void ClaimingAFinishedTaskPaysItsRewardsMarksItAndDropsTheBadge()
@@ -107,7 +107,7 @@ public class MenuPanelTests : EngineTest
         Assert.Null(Find(TaskList));
     }
 
-    // ---- 10. add power ----
+    // ---- add power ----
 
     [Fact]
     public void FoodsRaiseHeartsUpToThirtyAndAreBoughtWithSilver()
@@ -181,7 +181,7 @@ public class MenuPanelTests : EngineTest
         Assert.Equal(10, PersonSystem.LoadMoney(Tags.JINBI));
     }
 
-    // ---- 11. settings ----
+    // ---- settings ----
 
     [Fact]
     public void SettingsSwitchMusicAndEffectsAndThePanelsSlideAway()
@@ -244,7 +244,7 @@ public class MenuPanelTests : EngineTest
         Assert.NotNull(Find("Canvas/SoundPanel"));
     }
 
-    // ---- 12. gold for an ad ----
+    // ---- gold for an ad ----
 
     [Fact]
     public void WatchingTheAdForGoldAddsFifty()
@@ -261,7 +261,7 @@ public class MenuPanelTests : EngineTest
         Assert.Equal(new[] { "获得50个金币" }, Host.Toasts);
     }
 
-    // ---- 14. back key ----
+    // ---- back key ----
 
     [Fact]
     public void BackKeyOpensTheQuitWindowAndQuittingSavesThePower()
@@ -300,7 +300,7 @@ public class MenuPanelTests : EngineTest
         Assert.False(Host.QuitRequested);
     }
 
-    // ---- 16. level pages ----
+    // ---- level pages ----
 
     [Fact]
     public void DraggingThePickerTurnsThePageAndFlashesTheLevels()
@@ -347,7 +347,7 @@ public class MenuPanelTests : EngineTest
         Assert.Equal(1f, view.GetComponent<ScrollRect>().horizontalNormalizedPosition, 3);
     }
 
-    // ---- 17. the log window ----
+    // ---- the log window ----
 
     [Fact]
     public void LogWindowShowsTheLinesLoggedSinceTheMenuCameUp()

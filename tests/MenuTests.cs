@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The main menu's jobs, played from the example's scenes as a player would: start the game, tap,
+/// The main menu, played from the example's scenes as a player would: start the game, tap,
 /// run frames, then read the scene's texts, the save file, the toasts and the console.
 /// </summary>
 public class MenuTests : EngineTest
@@ -67,7 +67,7 @@ public class MenuTests : EngineTest
         return PersonSystem.LoadOneProps(type).PropNums;
     }
 
-    // ---- 1. loading ----
+    // ---- loading ----
 
     [Fact]
     public void LoadingRunsToOneHundredAndThePickerShowsLevelsStarsAndCoinsFromTheSave()
@@ -116,7 +116,7 @@ public class MenuTests : EngineTest
         return Enumerable.Range(0, stars.childCount).Count(i => stars.GetChild(i).gameObject.activeSelf);
     }
 
-    // ---- 2. first login ----
+    // ---- first login ----
 
     [Fact]
     public void FirstStartRecordsTheLoginAndTheNextStartSeesIt()
@@ -129,7 +129,7 @@ public class MenuTests : EngineTest
         Assert.True(DataCache.Instance.LoginBefore);
     }
 
-    // ---- 3. stamina ----
+    // ---- stamina ----
 
     [Fact]
     public void StaminaStartsFullCountsDownAfterSpendingIsSavedOnQuitAndRefillsWhileAway()
@@ -195,7 +195,7 @@ public class MenuTests : EngineTest
         Assert.Matches("^03:(59|60)$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));   // the next heart's four minutes, from 3:60
     }
 
-    // ---- 4. level start ----
+    // ---- level start ----
 
     [Fact]
     public void UnlockedLevelOpensItsStartPanelAndStartSpendsFiveHeartsAndLoadsTheLevel()
@@ -311,7 +311,7 @@ public class MenuTests : EngineTest
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
     }
 
-    // ---- 5. ads ----
+    // ---- ads ----
 
     [Fact]
     public void EverySixthStartShowsTheRemoveAdsCountdownThenTheAdWhoseCloseLoadsTheLevel()
@@ -368,7 +368,7 @@ public class MenuTests : EngineTest
         Assert.Empty(TGSDK.ShownAds);
     }
 
-    // ---- 6. store ----
+    // ---- store ----
 
     const string Goods = "Canvas/Main/Shopping/Menu/UIProps/Props/Content";
     const string Packs = "Canvas/Main/Shopping/Menu/UIPay/Content";
@@ -485,7 +485,7 @@ public class MenuTests : EngineTest
         Assert.Equal("162", TextOf("Canvas/Main/Levels/Top/JinBi/Txt_Jinbi"));
     }
 
-    // ---- 7. bag ----
+    // ---- bag ----
 
     static Transform[] BagCells()
     {
@@ -549,7 +549,7 @@ public class MenuTests : EngineTest
         Assert.Equal(1, Owned(Prop.PropTypes.XPOWER));
     }
 
-    // ---- 8. mail ----
+    // ---- mail ----
 
     [Fact]
     public void MailListsFiveMailsAndReadingOneMarksItRead()
