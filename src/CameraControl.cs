@@ -26,8 +26,8 @@ public class CameraControl : MonoBehaviour
             // Each minute tick takes 60 seconds, as in the menu's clock.
             Physicalpower.TimeSeconds += 60;
             Physicalpower.TimeMinute--;
-            // A heart is added when minute 0 runs out, four minutes from 3:60, and the count is
-            // saved on every tick.
+            // A heart is added when minute 0 runs out, four minutes after the last, and the count
+            // is saved on every tick.
             if (Physicalpower.TimeMinute < 0)
             {
                 Physicalpower.heartnum++;

@@ -250,8 +250,8 @@ public class Physicalpower : MonoBehaviour
         {
             heartT.text = heartnum.ToString();
             TimeSeconds -= Time.deltaTime;
-            // Each minute is 60 seconds, and a heart is added when minute 0 runs out (3:60, 240
-            // seconds, as after time away); the minutes then start again from 3.
+            // Each minute is 60 seconds, and a heart is added when minute 0 runs out (four minutes,
+            // 240 seconds, as after time away); the minutes then start again from 3.
             if (TimeSeconds <= 0)
             {
                 TimeSeconds += 60f;
@@ -265,16 +265,17 @@ public class Physicalpower : MonoBehaviour
             }
 
             string timeText = string.Empty;
-            // Pads single digits with a leading zero, e.g. 3 and 7 seconds show as "03:07".
+            // Shows whole seconds, 00 to 59, and pads single digits with a leading zero, e.g. 3 and
+            // 7.9 seconds show as "03:07".
             if (TimeMinute.ToString().Length == 1)
                 timeText = timeText + "0" + TimeMinute.ToString();
             else
                 timeText += TimeMinute.ToString();
             timeText += ":";
-            if (TimeSeconds.ToString("f0").Length == 1)
-                timeText = timeText + "0" + TimeSeconds.ToString("f0");
+            if (((int)TimeSeconds).ToString().Length == 1)
+                timeText = timeText + "0" + ((int)TimeSeconds).ToString();
             else
-                timeText += TimeSeconds.ToString("f0");
+                timeText += ((int)TimeSeconds).ToString();
 
             TimeText.text = timeText;
         }

@@ -681,7 +681,7 @@ public class LevelPlayTests : EngineTest
         Assert.InRange(leftmost, left, left + Ball.DIAMETER);
 
         // The heart clock: a second a second, minutes of 60 s; when minute 0 runs out (four minutes
-        // from 3:60) a heart, kept for the menu.
+        // after the last) a heart, kept for the menu.
         float seconds = Physicalpower.TimeSeconds;
         Host.Frames(50);
         Assert.Equal(seconds - 1f, Physicalpower.TimeSeconds, 2);

@@ -188,11 +188,11 @@ public class MenuTests : EngineTest
         Assert.Matches("^01:0[0-5]$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
         Host.Frames(200);
         Assert.Equal("20", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
-        Assert.Matches("^00:(5[5-9]|60)$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
+        Assert.Matches("^00:5[5-9]$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));
         Physicalpower.TimeSeconds = 0.5f;
         Host.Frames(30);
         Assert.Equal("21", TextOf("Canvas/Main/Levels/Top/Power/Txt_Heart"));
-        Assert.Matches("^03:(59|60)$", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));   // the next heart's four minutes, from 3:60
+        Assert.Equal("03:59", TextOf("Canvas/Main/Levels/Top/Power/Time/Txt_Time"));   // the next heart's four minutes, 59.9 s of minute 3
     }
 
     // ---- level start ----
